@@ -14,7 +14,7 @@ namespace QuaviRa.Security
     /// </summary>
     public class AuthorizationBll
     {
-        private static string _assemblyName = _assemblyName;
+        private static string _assemblyName = AssemblyValue.AssemblyName;
         private static string _className = "AuthorizationBll";
         #region Rules
         public static void AddRule(OrganizationSecuritySettings settings, string identity, RuleModel rule)

@@ -45,7 +45,7 @@ namespace QuaviRa.ERP.AccountingRule.Bll
 
             return client.GetDataList<EntryModel>("Accounting_Entry",
                 "Id=@p0",
-                new WhereParameter() { Name = "p0", Value = entryId.ToString() }
+                new[] { new WhereParameter() { Name = "p0", Value = entryId.ToString() } }
                 ).FirstOrDefault();
         }
 

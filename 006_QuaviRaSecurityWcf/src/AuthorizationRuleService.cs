@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using QuaviRa.Security.Bll;
+using QuaviRa.Security;
 using QuaviRa.Security.Entities;
 
 namespace QuaviRa.Security.Wcf

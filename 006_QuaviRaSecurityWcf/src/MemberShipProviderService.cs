@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Security;
-using QuaviRa.Security.Bll;
+using QuaviRa.Security;
 using QuaviRa.Security.Entities;
 
 namespace QuaviRa.Security.Wcf

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuaviRa.Security.Bll;
+using QuaviRa.Security;
 using QuaviRa.Security.Entities;
 
 namespace QuaviRa.Security.Wcf

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.ServiceModel;
-using QuaviRa.Autorization;
+using QuaviRa.DataAccess;
 
 namespace QuaviRa.DataAccess.Client
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Data.Common;
-using QuaviRa.Autorization;
+using QuaviRa.DataAccess;
 using System.Data;
 
 namespace QuaviRa.DataAccess.Client

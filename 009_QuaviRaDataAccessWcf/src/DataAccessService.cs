@@ -1,7 +1,6 @@
 namespace QuaviRa.DataAccess.Wcf
 {
     using QuaviRa.DataAccess;
-    using QuaviRa.DataAccess.Serialization;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -81,259 +81,259 @@ namespace QuaviRa.DataAccess.Client.DataAccessService
                 base(binding, remoteAddress) {
         }
         
-        public void CreateEventEntry(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string eventType, System.Guid key) {
+        public void CreateEventEntry(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string eventType, System.Guid key) {
             base.Channel.CreateEventEntry(settings, tableName, eventType, key);
         }
         
-        public System.Threading.Tasks.Task CreateEventEntryAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string eventType, System.Guid key) {
+        public System.Threading.Tasks.Task CreateEventEntryAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string eventType, System.Guid key) {
             return base.Channel.CreateEventEntryAsync(settings, tableName, eventType, key);
         }
         
-        public int CreateItem(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string objType, string data, System.Guid key, string userLogin) {
+        public int CreateItem(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string objType, string data, System.Guid key, string userLogin) {
             return base.Channel.CreateItem(settings, tableName, objType, data, key, userLogin);
         }
         
-        public System.Threading.Tasks.Task<int> CreateItemAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string objType, string data, System.Guid key, string userLogin) {
+        public System.Threading.Tasks.Task<int> CreateItemAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string objType, string data, System.Guid key, string userLogin) {
             return base.Channel.CreateItemAsync(settings, tableName, objType, data, key, userLogin);
         }
         
-        public int DeleteItem(QuaviRa.Autorization.OrganizationSetting settings, string tableName, System.Guid pkValue, string userLogin) {
+        public int DeleteItem(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, System.Guid pkValue, string userLogin) {
             return base.Channel.DeleteItem(settings, tableName, pkValue, userLogin);
         }
         
-        public System.Threading.Tasks.Task<int> DeleteItemAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, System.Guid pkValue, string userLogin) {
+        public System.Threading.Tasks.Task<int> DeleteItemAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, System.Guid pkValue, string userLogin) {
             return base.Channel.DeleteItemAsync(settings, tableName, pkValue, userLogin);
         }
         
-        public string GetDataList(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string objTypeName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
+        public string GetDataList(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string objTypeName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
             return base.Channel.GetDataList(settings, tableName, objTypeName, where, whereArguments, sort, pageSize, pageIndex);
         }
         
-        public System.Threading.Tasks.Task<string> GetDataListAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string objTypeName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
+        public System.Threading.Tasks.Task<string> GetDataListAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string objTypeName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
             return base.Channel.GetDataListAsync(settings, tableName, objTypeName, where, whereArguments, sort, pageSize, pageIndex);
         }
         
-        public QuaviRa.DataAccess.EventEntry[] GetEventEntries(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string eventType, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate, bool isExecuted, bool isStarted, string processInstance) {
+        public QuaviRa.DataAccess.EventEntry[] GetEventEntries(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string eventType, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate, bool isExecuted, bool isStarted, string processInstance) {
             return base.Channel.GetEventEntries(settings, tableName, eventType, startDate, endDate, isExecuted, isStarted, processInstance);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.EventEntry[]> GetEventEntriesAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string eventType, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate, bool isExecuted, bool isStarted, string processInstance) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.EventEntry[]> GetEventEntriesAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string eventType, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate, bool isExecuted, bool isStarted, string processInstance) {
             return base.Channel.GetEventEntriesAsync(settings, tableName, eventType, startDate, endDate, isExecuted, isStarted, processInstance);
         }
         
-        public QuaviRa.DataAccess.EventEntry GetEventEntry(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string eventType, System.Guid objectPrimarykey) {
+        public QuaviRa.DataAccess.EventEntry GetEventEntry(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string eventType, System.Guid objectPrimarykey) {
             return base.Channel.GetEventEntry(settings, tableName, eventType, objectPrimarykey);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.EventEntry> GetEventEntryAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string eventType, System.Guid objectPrimarykey) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.EventEntry> GetEventEntryAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string eventType, System.Guid objectPrimarykey) {
             return base.Channel.GetEventEntryAsync(settings, tableName, eventType, objectPrimarykey);
         }
         
-        public QuaviRa.DataAccess.History[] GetHistoryForObject(QuaviRa.Autorization.OrganizationSetting settings, string objType, System.Guid objPK) {
+        public QuaviRa.DataAccess.History[] GetHistoryForObject(QuaviRa.DataAccess.OrganizationSetting settings, string objType, System.Guid objPK) {
             return base.Channel.GetHistoryForObject(settings, objType, objPK);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.History[]> GetHistoryForObjectAsync(QuaviRa.Autorization.OrganizationSetting settings, string objType, System.Guid objPK) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.History[]> GetHistoryForObjectAsync(QuaviRa.DataAccess.OrganizationSetting settings, string objType, System.Guid objPK) {
             return base.Channel.GetHistoryForObjectAsync(settings, objType, objPK);
         }
         
-        public QuaviRa.DataAccess.History GetVersionForObject(QuaviRa.Autorization.OrganizationSetting settings, string objType, System.Guid objPk) {
+        public QuaviRa.DataAccess.History GetVersionForObject(QuaviRa.DataAccess.OrganizationSetting settings, string objType, System.Guid objPk) {
             return base.Channel.GetVersionForObject(settings, objType, objPk);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.History> GetVersionForObjectAsync(QuaviRa.Autorization.OrganizationSetting settings, string objType, System.Guid objPk) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.History> GetVersionForObjectAsync(QuaviRa.DataAccess.OrganizationSetting settings, string objType, System.Guid objPk) {
             return base.Channel.GetVersionForObjectAsync(settings, objType, objPk);
         }
         
-        public void UpdateEventEntry(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.EventEntry eventEntry) {
+        public void UpdateEventEntry(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.EventEntry eventEntry) {
             base.Channel.UpdateEventEntry(settings, eventEntry);
         }
         
-        public System.Threading.Tasks.Task UpdateEventEntryAsync(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.EventEntry eventEntry) {
+        public System.Threading.Tasks.Task UpdateEventEntryAsync(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.EventEntry eventEntry) {
             return base.Channel.UpdateEventEntryAsync(settings, eventEntry);
         }
         
-        public int UpdateItem(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string objType, string data, System.Guid pkValue, string userLogin) {
+        public int UpdateItem(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string objType, string data, System.Guid pkValue, string userLogin) {
             return base.Channel.UpdateItem(settings, tableName, objType, data, pkValue, userLogin);
         }
         
-        public System.Threading.Tasks.Task<int> UpdateItemAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string objType, string data, System.Guid pkValue, string userLogin) {
+        public System.Threading.Tasks.Task<int> UpdateItemAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string objType, string data, System.Guid pkValue, string userLogin) {
             return base.Channel.UpdateItemAsync(settings, tableName, objType, data, pkValue, userLogin);
         }
         
-        public void LogInfo(QuaviRa.Autorization.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
+        public void LogInfo(QuaviRa.DataAccess.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
             base.Channel.LogInfo(settings, Assembly, ClassName, method, message);
         }
         
-        public System.Threading.Tasks.Task LogInfoAsync(QuaviRa.Autorization.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
+        public System.Threading.Tasks.Task LogInfoAsync(QuaviRa.DataAccess.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
             return base.Channel.LogInfoAsync(settings, Assembly, ClassName, method, message);
         }
         
-        public void LogWarning(QuaviRa.Autorization.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
+        public void LogWarning(QuaviRa.DataAccess.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
             base.Channel.LogWarning(settings, Assembly, ClassName, method, message);
         }
         
-        public System.Threading.Tasks.Task LogWarningAsync(QuaviRa.Autorization.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
+        public System.Threading.Tasks.Task LogWarningAsync(QuaviRa.DataAccess.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
             return base.Channel.LogWarningAsync(settings, Assembly, ClassName, method, message);
         }
         
-        public void LogError(QuaviRa.Autorization.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
+        public void LogError(QuaviRa.DataAccess.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
             base.Channel.LogError(settings, Assembly, ClassName, method, message);
         }
         
-        public System.Threading.Tasks.Task LogErrorAsync(QuaviRa.Autorization.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
+        public System.Threading.Tasks.Task LogErrorAsync(QuaviRa.DataAccess.OrganizationSetting settings, string Assembly, string ClassName, string method, string message) {
             return base.Channel.LogErrorAsync(settings, Assembly, ClassName, method, message);
         }
         
-        public QuaviRa.DataAccess.History[] GetHistories(QuaviRa.Autorization.OrganizationSetting settings, string tableName, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
+        public QuaviRa.DataAccess.History[] GetHistories(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
             return base.Channel.GetHistories(settings, tableName, startDate, endDate);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.History[]> GetHistoriesAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.History[]> GetHistoriesAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
             return base.Channel.GetHistoriesAsync(settings, tableName, startDate, endDate);
         }
         
-        public QuaviRa.DataAccess.LogEvent[] GetLogging(QuaviRa.Autorization.OrganizationSetting settings, string source, System.Nullable<int> eventLevelMinimum, string EventSubject, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
+        public QuaviRa.DataAccess.LogEvent[] GetLogging(QuaviRa.DataAccess.OrganizationSetting settings, string source, System.Nullable<int> eventLevelMinimum, string EventSubject, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
             return base.Channel.GetLogging(settings, source, eventLevelMinimum, EventSubject, startDate, endDate);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.LogEvent[]> GetLoggingAsync(QuaviRa.Autorization.OrganizationSetting settings, string source, System.Nullable<int> eventLevelMinimum, string EventSubject, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.LogEvent[]> GetLoggingAsync(QuaviRa.DataAccess.OrganizationSetting settings, string source, System.Nullable<int> eventLevelMinimum, string EventSubject, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate) {
             return base.Channel.GetLoggingAsync(settings, source, eventLevelMinimum, EventSubject, startDate, endDate);
         }
         
-        public QuaviRa.DataAccess.Organization GetCurrentOrganization(QuaviRa.Autorization.OrganizationSetting settings) {
+        public QuaviRa.DataAccess.Organization GetCurrentOrganization(QuaviRa.DataAccess.OrganizationSetting settings) {
             return base.Channel.GetCurrentOrganization(settings);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Organization> GetCurrentOrganizationAsync(QuaviRa.Autorization.OrganizationSetting settings) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Organization> GetCurrentOrganizationAsync(QuaviRa.DataAccess.OrganizationSetting settings) {
             return base.Channel.GetCurrentOrganizationAsync(settings);
         }
         
-        public QuaviRa.DataAccess.Media[] GetMedia(QuaviRa.Autorization.OrganizationSetting settings, string mediaType, string mediaKey) {
+        public QuaviRa.DataAccess.Media[] GetMedia(QuaviRa.DataAccess.OrganizationSetting settings, string mediaType, string mediaKey) {
             return base.Channel.GetMedia(settings, mediaType, mediaKey);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Media[]> GetMediaAsync(QuaviRa.Autorization.OrganizationSetting settings, string mediaType, string mediaKey) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Media[]> GetMediaAsync(QuaviRa.DataAccess.OrganizationSetting settings, string mediaType, string mediaKey) {
             return base.Channel.GetMediaAsync(settings, mediaType, mediaKey);
         }
         
-        public QuaviRa.DataAccess.Media[] GetMediaForOrganization(QuaviRa.Autorization.OrganizationSetting settings, string mediaType, string mediaKey) {
+        public QuaviRa.DataAccess.Media[] GetMediaForOrganization(QuaviRa.DataAccess.OrganizationSetting settings, string mediaType, string mediaKey) {
             return base.Channel.GetMediaForOrganization(settings, mediaType, mediaKey);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Media[]> GetMediaForOrganizationAsync(QuaviRa.Autorization.OrganizationSetting settings, string mediaType, string mediaKey) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Media[]> GetMediaForOrganizationAsync(QuaviRa.DataAccess.OrganizationSetting settings, string mediaType, string mediaKey) {
             return base.Channel.GetMediaForOrganizationAsync(settings, mediaType, mediaKey);
         }
         
-        public QuaviRa.DataAccess.Media AddMedia(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
+        public QuaviRa.DataAccess.Media AddMedia(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
             return base.Channel.AddMedia(settings, media);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Media> AddMediaAsync(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Media> AddMediaAsync(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
             return base.Channel.AddMediaAsync(settings, media);
         }
         
-        public void UpdateMedia(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
+        public void UpdateMedia(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
             base.Channel.UpdateMedia(settings, media);
         }
         
-        public System.Threading.Tasks.Task UpdateMediaAsync(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
+        public System.Threading.Tasks.Task UpdateMediaAsync(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.Media media) {
             return base.Channel.UpdateMediaAsync(settings, media);
         }
         
-        public void DeleteMedia(QuaviRa.Autorization.OrganizationSetting settings, System.Guid id) {
+        public void DeleteMedia(QuaviRa.DataAccess.OrganizationSetting settings, System.Guid id) {
             base.Channel.DeleteMedia(settings, id);
         }
         
-        public System.Threading.Tasks.Task DeleteMediaAsync(QuaviRa.Autorization.OrganizationSetting settings, System.Guid id) {
+        public System.Threading.Tasks.Task DeleteMediaAsync(QuaviRa.DataAccess.OrganizationSetting settings, System.Guid id) {
             return base.Channel.DeleteMediaAsync(settings, id);
         }
         
-        public void UpdateOrganization(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.Organization organization) {
+        public void UpdateOrganization(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.Organization organization) {
             base.Channel.UpdateOrganization(settings, organization);
         }
         
-        public System.Threading.Tasks.Task UpdateOrganizationAsync(QuaviRa.Autorization.OrganizationSetting settings, QuaviRa.DataAccess.Organization organization) {
+        public System.Threading.Tasks.Task UpdateOrganizationAsync(QuaviRa.DataAccess.OrganizationSetting settings, QuaviRa.DataAccess.Organization organization) {
             return base.Channel.UpdateOrganizationAsync(settings, organization);
         }
         
-        public void ClearFinishedEventEntries(QuaviRa.Autorization.OrganizationSetting settings) {
+        public void ClearFinishedEventEntries(QuaviRa.DataAccess.OrganizationSetting settings) {
             base.Channel.ClearFinishedEventEntries(settings);
         }
         
-        public System.Threading.Tasks.Task ClearFinishedEventEntriesAsync(QuaviRa.Autorization.OrganizationSetting settings) {
+        public System.Threading.Tasks.Task ClearFinishedEventEntriesAsync(QuaviRa.DataAccess.OrganizationSetting settings) {
             return base.Channel.ClearFinishedEventEntriesAsync(settings);
         }
         
-        public void ClearHistory(QuaviRa.Autorization.OrganizationSetting settings) {
+        public void ClearHistory(QuaviRa.DataAccess.OrganizationSetting settings) {
             base.Channel.ClearHistory(settings);
         }
         
-        public System.Threading.Tasks.Task ClearHistoryAsync(QuaviRa.Autorization.OrganizationSetting settings) {
+        public System.Threading.Tasks.Task ClearHistoryAsync(QuaviRa.DataAccess.OrganizationSetting settings) {
             return base.Channel.ClearHistoryAsync(settings);
         }
         
-        public void ClearLogging(QuaviRa.Autorization.OrganizationSetting settings) {
+        public void ClearLogging(QuaviRa.DataAccess.OrganizationSetting settings) {
             base.Channel.ClearLogging(settings);
         }
         
-        public System.Threading.Tasks.Task ClearLoggingAsync(QuaviRa.Autorization.OrganizationSetting settings) {
+        public System.Threading.Tasks.Task ClearLoggingAsync(QuaviRa.DataAccess.OrganizationSetting settings) {
             return base.Channel.ClearLoggingAsync(settings);
         }
         
-        public object ExecuteCommand(QuaviRa.Autorization.OrganizationSetting settings, string sql) {
+        public object ExecuteCommand(QuaviRa.DataAccess.OrganizationSetting settings, string sql) {
             return base.Channel.ExecuteCommand(settings, sql);
         }
         
-        public System.Threading.Tasks.Task<object> ExecuteCommandAsync(QuaviRa.Autorization.OrganizationSetting settings, string sql) {
+        public System.Threading.Tasks.Task<object> ExecuteCommandAsync(QuaviRa.DataAccess.OrganizationSetting settings, string sql) {
             return base.Channel.ExecuteCommandAsync(settings, sql);
         }
         
-        public void Insert(QuaviRa.Autorization.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
+        public void Insert(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
             base.Channel.Insert(settings, tableName, parameters, key, userLogin);
         }
         
-        public System.Threading.Tasks.Task InsertAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
+        public System.Threading.Tasks.Task InsertAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
             return base.Channel.InsertAsync(settings, tableName, parameters, key, userLogin);
         }
         
-        public void Update(QuaviRa.Autorization.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
+        public void Update(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
             base.Channel.Update(settings, tableName, parameters, key, userLogin);
         }
         
-        public System.Threading.Tasks.Task UpdateAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
+        public System.Threading.Tasks.Task UpdateAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, QuaviRa.DataAccess.DbParameterModel[] parameters, System.Guid key, string userLogin) {
             return base.Channel.UpdateAsync(settings, tableName, parameters, key, userLogin);
         }
         
-        public System.Data.DataTable GetDataTable(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
+        public System.Data.DataTable GetDataTable(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
             return base.Channel.GetDataTable(settings, tableName, where, whereArguments, sort, pageSize, pageIndex);
         }
         
-        public System.Threading.Tasks.Task<System.Data.DataTable> GetDataTableAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
+        public System.Threading.Tasks.Task<System.Data.DataTable> GetDataTableAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string where, QuaviRa.DataAccess.WhereParameter[] whereArguments, string sort, int pageSize, int pageIndex) {
             return base.Channel.GetDataTableAsync(settings, tableName, where, whereArguments, sort, pageSize, pageIndex);
         }
         
-        public QuaviRa.DataAccess.Interface_Translation[] GetInterfaceTranslation(QuaviRa.Autorization.OrganizationSetting settings, string applicationName, string language) {
+        public QuaviRa.DataAccess.Interface_Translation[] GetInterfaceTranslation(QuaviRa.DataAccess.OrganizationSetting settings, string applicationName, string language) {
             return base.Channel.GetInterfaceTranslation(settings, applicationName, language);
         }
         
-        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Interface_Translation[]> GetInterfaceTranslationAsync(QuaviRa.Autorization.OrganizationSetting settings, string applicationName, string language) {
+        public System.Threading.Tasks.Task<QuaviRa.DataAccess.Interface_Translation[]> GetInterfaceTranslationAsync(QuaviRa.DataAccess.OrganizationSetting settings, string applicationName, string language) {
             return base.Channel.GetInterfaceTranslationAsync(settings, applicationName, language);
         }
         
-        public object ExecuteCommandWithParameters(QuaviRa.Autorization.OrganizationSetting settings, string sql, QuaviRa.DataAccess.DbParameterModel[] parameters) {
+        public object ExecuteCommandWithParameters(QuaviRa.DataAccess.OrganizationSetting settings, string sql, QuaviRa.DataAccess.DbParameterModel[] parameters) {
             return base.Channel.ExecuteCommandWithParameters(settings, sql, parameters);
         }
         
-        public System.Threading.Tasks.Task<object> ExecuteCommandWithParametersAsync(QuaviRa.Autorization.OrganizationSetting settings, string sql, QuaviRa.DataAccess.DbParameterModel[] parameters) {
+        public System.Threading.Tasks.Task<object> ExecuteCommandWithParametersAsync(QuaviRa.DataAccess.OrganizationSetting settings, string sql, QuaviRa.DataAccess.DbParameterModel[] parameters) {
             return base.Channel.ExecuteCommandWithParametersAsync(settings, sql, parameters);
         }
         
-        public System.Data.DataTable ExecuteCommandDataTable(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string sql, QuaviRa.DataAccess.WhereParameter[] whereArguments, string userLogin) {
+        public System.Data.DataTable ExecuteCommandDataTable(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string sql, QuaviRa.DataAccess.WhereParameter[] whereArguments, string userLogin) {
             return base.Channel.ExecuteCommandDataTable(settings, tableName, sql, whereArguments, userLogin);
         }
         
-        public System.Threading.Tasks.Task<System.Data.DataTable> ExecuteCommandDataTableAsync(QuaviRa.Autorization.OrganizationSetting settings, string tableName, string sql, QuaviRa.DataAccess.WhereParameter[] whereArguments, string userLogin) {
+        public System.Threading.Tasks.Task<System.Data.DataTable> ExecuteCommandDataTableAsync(QuaviRa.DataAccess.OrganizationSetting settings, string tableName, string sql, QuaviRa.DataAccess.WhereParameter[] whereArguments, string userLogin) {
             return base.Channel.ExecuteCommandDataTableAsync(settings, tableName, sql, whereArguments, userLogin);
         }
     }
