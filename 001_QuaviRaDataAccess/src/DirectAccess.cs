@@ -260,7 +260,7 @@ namespace QuaviRa.DataAccess
                             while (reader.Read())
                             {
                                 index++;
-                                if (index >= firstRow)
+                                if (index > firstRow && (pageSize == 0 || index <= firstRow + pageSize))
                                 {
                                     T item = parseItem<T>(reader);
                                     listResult.Add(item);
@@ -334,7 +334,7 @@ namespace QuaviRa.DataAccess
                             while (reader.Read())
                             {
                                 index++;
-                                if (index >= firstRow)
+                                if (index > firstRow && (pageSize == 0 || index <= firstRow + pageSize))
                                 {
                                     object item = parseItem(reader,type);
                                     listResult.Add(item);
