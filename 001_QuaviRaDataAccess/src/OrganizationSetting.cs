@@ -4,8 +4,8 @@ using System.Runtime.Serialization;
 namespace QuaviRa.DataAccess
 {
     /// <summary>
-    /// Only the types in this document are marked [DataMember], and no property here carries it, so
-    /// data contract serialization sends none of these values.
+    /// The settings a caller sends with every call; each property is a [DataMember], so data contract
+    /// serialization sends them all.
     /// </summary>
     [DataContract]
     public class OrganizationSetting
@@ -20,26 +20,31 @@ namespace QuaviRa.DataAccess
         Guid organizationLicense;
         string dataAccessProviderType; 
 
+        [DataMember]
         public int LogEventLevel
         {
             get { return logEventLevel; }
             set { logEventLevel = value; }
         }
+        [DataMember]
         public string OrganizationName
         {
             get { return organizationName; }
             set { organizationName = value; }
         }
+        [DataMember]
         public Guid OrganizationId
         {
             get { return organizationId; }
             set { organizationId = value; }
         }
+        [DataMember]
         public Guid OrganizationLicense
         {
             get { return organizationLicense; }
             set { organizationLicense = value; }
         }
+        [DataMember]
         public string DataAccessProviderType
         {
             get { return dataAccessProviderType; }

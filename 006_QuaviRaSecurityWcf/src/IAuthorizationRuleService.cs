@@ -29,6 +29,7 @@ namespace QuaviRa.Security.Wcf
         [OperationContract]
         void RemoveRuleToRoles(OrganizationSecuritySettings settings, string identity, string rule, string[] roles);
 
+        [OperationContract]
         void RemoveRulesToRole(OrganizationSecuritySettings settings, string identity, string[] rules, string role);
 
         [OperationContract]

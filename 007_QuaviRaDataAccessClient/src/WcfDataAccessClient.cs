@@ -24,22 +24,23 @@ namespace QuaviRa.DataAccess.Client
         private OrganizationSetting _settings;
 
         /// <summary>
-        /// The settings object is kept by reference, not copied. A null value fails on the first
-        /// call, not here.
+        /// The settings are copied into a plain OrganizationSetting, the type the data service takes: a
+        /// derived settings object (security, accounting) is not a type its contract knows. A null
+        /// value fails here.
         /// </summary>
         public WcfDataAccessClient(OrganizationSetting settings)
         {
-            _settings = settings;
+            _settings = DataSerializer.CopyObject<OrganizationSetting>(settings);
         }
 
         public WcfDataAccessClient(OrganizationSetting settings, string dbCnxName)
         {
-            _settings = settings;
+            _settings = DataSerializer.CopyObject<OrganizationSetting>(settings);
             _dbCnxName = dbCnxName;
         }
 
         /// <summary>
-        /// Creates a service client and stamps the resolved organization id onto the shared
+        /// Creates a service client and stamps the resolved organization id onto the
         /// settings. Every operation depends on this because the settings object is then sent along
         /// with the actual request. It costs one extra round trip per call.
         /// </summary>
@@ -47,9 +48,8 @@ namespace QuaviRa.DataAccess.Client
         {
             var dalc = new DataAccessServiceClient();
             var org = dalc.GetCurrentOrganization(_settings);
-            // Mutates the settings instance passed to the constructor, so the caller's object sees
-            // the new OrganizationId too. Two clients sharing one settings object also overwrite
-            // each other's id.
+            // Mutates this client's copy of the settings; the caller's object keeps its own
+            // OrganizationId.
             _settings.OrganizationId = org.Id;
             return dalc;
         }
