@@ -11,17 +11,64 @@ namespace QuaviRa.Tests
         [Fact]
         public void ListRoundTripKeepsValuesNullsAndBooleans()
         {
-            var entry = new EntryModel { Id = Guid.NewGuid(), EntryDate = new DateTime(2026, 3, 4, 5, 6, 7), Name = "Vente", IsValid = true, GuideId = null };
-            var xml = DataSerializer.SerializeList(new List<object> { entry }, typeof(EntryModel));
+            var entry = new EntryModel { Id = Guid.NewGuid(), EntryDate = new DateTime(2026, 3, 4, 5, 6, 7), Name = "Vente", IsValid = true, GuideId = null, ValidateDate = null };
+            var other = new EntryModel { Id = Guid.NewGuid(), GuideId = Guid.NewGuid(), IsValid = false };
+            var xml = DataSerializer.SerializeList(new List<object> { entry, other }, typeof(EntryModel));
 
             var back = DataSerializer.DeserializeData<EntryModel>(xml);
 
-            var item = Assert.Single(back);
-            Assert.Equal(entry.Id, item.Id);
-            Assert.Equal(entry.EntryDate, item.EntryDate);
-            Assert.Equal("Vente", item.Name);
-            Assert.True(item.IsValid);
-            Assert.Null(item.GuideId);
+            Assert.Equal(2, back.Count);
+            Assert.Equal(entry.Id, back[0].Id);
+            Assert.Equal(entry.EntryDate, back[0].EntryDate);
+            Assert.Equal("Vente", back[0].Name);
+            Assert.True(back[0].IsValid);
+            Assert.Null(back[0].GuideId);
+            Assert.Null(back[0].ValidateDate);
+            Assert.False(back[1].IsValid);
+            Assert.Equal(other.GuideId, back[1].GuideId);
+        }
+
+        [Fact]
+        public void ItemRoundTripFindsTheTypeByFullOrShortName()
+        {
+            var line = new EntryLineModel { Id = Guid.NewGuid(), LineNumber = 3, Amount = 12.5m, AmountDirection = "D" };
+            var xml = DataSerializer.SerializeItem(line, line.GetType().Name);
+
+            var byFullName = (EntryLineModel)DataSerializer.DeserializeItem(xml, typeof(EntryLineModel).FullName);
+            var byName = (EntryLineModel)DataSerializer.DeserializeItem(xml, "EntryLineModel");
+
+            Assert.Equal(line.Id, byFullName.Id);
+            Assert.Equal(3, byFullName.LineNumber);
+            Assert.Equal(12.5m, byName.Amount);
+            Assert.Equal("D", byName.AmountDirection);
+            Assert.Throws<IndexOutOfRangeException>(() => DataSerializer.DeserializeItem(xml, "Inconnu"));
+        }
+
+        [Fact]
+        public void CsvAndXmlItemsAndObjectCopies()
+        {
+            var columns = new[] { "numero", "Label", "IsVTAAccount" };
+            var account = DataSerializer.DeserializeItemFromCSV<AccountModel>(columns, "44571;TVA collectée;1", new[] { ';' });
+            Assert.Equal("44571", account.Numero);
+            Assert.Equal("TVA collectée", account.Label);
+            Assert.True(account.IsVTAAccount);
+
+            var parameters = DataSerializer.DeserializeItemFromCSV(columns, "706,Ventes,0", new[] { ',' });
+            Assert.Equal(new[] { "numero", "Label", "IsVTAAccount" }, parameters.ConvertAll(x => x.Name));
+            Assert.Equal(new object[] { "706", "Ventes", "0" }, parameters.ConvertAll(x => x.Value));
+
+            var node = DataSerializer.ParseXmlToNode("<AccountModel Numero=\"512\" IsContactAccount=\"true\" TotalD=\"10.5\" />");
+            var fromXml = DataSerializer.DeserializeItemFromXml<AccountModel>(node);
+            Assert.Equal("512", fromXml.Numero);
+            Assert.True(fromXml.IsContactAccount);
+            Assert.Equal(10.5m, fromXml.TotalD);
+
+            var entry = new EntryModel { Id = Guid.NewGuid(), Name = "Achat", IsValid = true };
+            var copy = DataSerializer.CopyObject<EntryWithTotalModel>(entry);
+            Assert.Equal(entry.Id, copy.Id);
+            Assert.Equal("Achat", copy.Name);
+            Assert.True(copy.IsValid);
+            Assert.Equal(0m, copy.TotalD);
         }
     }
 }
