@@ -103,6 +103,9 @@ namespace QuaviRa.DataAccess
 
         public void Dispose()
         {
+            // The connection of a pending transaction stays open for it, until its commit or rollback.
+            if (_transaction != null && _transaction.Connection != null)
+                return;
             if (dbConnection != null)
             {
                 if (dbConnection.State == ConnectionState.Open)
@@ -131,13 +134,15 @@ namespace QuaviRa.DataAccess
                 if (item.Value == null)
                     item.Value = System.DBNull.Value;
             }
-            using (DbTransaction transaction = command.Connection.BeginTransaction())
+            // A write joins the pending transaction of BeginTransaction, as the reads do, or else runs in its own.
+            bool joined = _transaction != null && _transaction.Connection != null;
+            using (DbTransaction transaction = joined ? null : command.Connection.BeginTransaction())
             {
-                command.Transaction = transaction;
+                command.Transaction = transaction ?? _transaction;
                 int nbRows = command.ExecuteNonQuery();
                 CreateEventEntry(tableName, eventType, key);
                 CreateHistoryObject(tableName, key, userLogin);
-                transaction.Commit();
+                transaction?.Commit();
                 return nbRows;
             }
         }

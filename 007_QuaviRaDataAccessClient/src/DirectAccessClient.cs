@@ -9,12 +9,15 @@ namespace QuaviRa.DataAccess.Client
 {
     /// <summary>
     /// Each member opens a fresh DirectAccess through connect() and disposes it before returning,
-    /// so no state is kept between calls except the settings and connection name.
+    /// so no state is kept between calls except the settings and connection name, and the pending
+    /// transaction of BeginTransaction, in which the calls run until its commit or rollback.
     /// </summary>
     public class DirectAccessClient : IDataAccess, IDataAccessClient
     {
         private string _dbCnxName;
         private OrganizationSetting _settings;
+        private DirectAccess _transactionAccess;
+        private DbTransaction _transaction;
 
         public DirectAccessClient(OrganizationSetting settings)
         {
@@ -33,6 +36,9 @@ namespace QuaviRa.DataAccess.Client
         /// </summary>
         private DirectAccess connect()
         {
+            // While the transaction of BeginTransaction is pending, every call runs in it.
+            if (_transaction != null && _transaction.Connection != null)
+                return _transactionAccess;
             DirectAccess client = null;
             if (!string.IsNullOrEmpty(_dbCnxName))
                 client = new DirectAccess(_settings, _dbCnxName);
@@ -357,11 +363,13 @@ namespace QuaviRa.DataAccess.Client
 
         /// <summary>
         /// The DirectAccess created here is not disposed by this method, so the caller owns the
-        /// transaction and whatever it holds until commit or rollback.
+        /// transaction and whatever it holds until commit or rollback; the calls made on this client
+        /// in between run in it.
         /// </summary>
         public DbTransaction BeginTransaction()
         {
-            return connect().BeginTransaction();
+            _transactionAccess = connect();
+            return _transaction = _transactionAccess.BeginTransaction();
         }
 
 

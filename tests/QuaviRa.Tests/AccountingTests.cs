@@ -219,8 +219,10 @@ namespace QuaviRa.Tests
             var byName = service.CreateEntryWithGuide("comptable", saved.Name, "facture", amounts, null, null, "Vente", "Client", null, "Service");
             Assert.Equal(new[] { anyClient.Id, anySale.Id, anyVat.Id }, service.GetLinesForEntry(byName.Id).Select(x => x.AccountId));
 
-            var missing = Assert.Throws<IndexOutOfRangeException>(() => service.CreateEntryWithGuide("comptable", saved.Name, "facture", amounts.Take(2).ToArray(), saved.Id));
-            Assert.Equal("impossible de trouver le montant TTC", missing.Message);
+            var incomplete = Some.Name("incomplete");
+            var missing = Assert.Throws<IndexOutOfRangeException>(() => service.CreateEntryWithGuide("comptable", saved.Name, incomplete, amounts.Where(x => x.AmountType != "TVA").ToArray(), saved.Id));
+            Assert.Equal("impossible de trouver le montant TVA", missing.Message);
+            Assert.DoesNotContain(service.ListAllEntries(), x => x.Description == incomplete);
             Assert.Throws<IndexOutOfRangeException>(() => service.CreateEntryWithGuide("comptable", saved.Name, "facture", amounts, saved.Id, contactAccountNumber: "41inconnu"));
             Assert.Equal("impossible de trouver le guide", Assert.Throws<IndexOutOfRangeException>(() => service.CreateEntryWithGuide("comptable", Some.Name("aucun"), "x", amounts)).Message);
         }

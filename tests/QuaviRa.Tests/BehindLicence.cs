@@ -2,11 +2,8 @@ using System;
 using System.Configuration;
 using System.Data.Common;
 using System.Linq;
-using System.Runtime.Serialization;
 using HarmonyLib;
 using QuaviRa.DataAccess;
-using QuaviRa.DataAccess.Client;
-using QuaviRa.DataAccess.Wcf;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -14,14 +11,15 @@ namespace QuaviRa.Tests
 {
     /// <summary>
     /// The one helper that begins behind the licence check of DirectAccess (which refuses every organization):
-    /// it builds a DirectAccess in the state that openConnection leaves after the check and hands it to the real
-    /// callers where they create one, DirectAccessClient.connect and DataAccessService.createclient.
+    /// where the program creates a DirectAccess (DirectAccessClient, DataAccessService), it is built in the state
+    /// that openConnection leaves after the check: its organization, connection-string row, provider factory and
+    /// open connection.
     /// </summary>
     public static class BehindLicence
     {
         public const string OrganizationName = "QuaviRa";
 
-        /// <summary>Off, the callers create their DirectAccess themselves and meet the licence check.</summary>
+        /// <summary>Off, DirectAccess runs its own constructor and meets the licence check.</summary>
         public static bool Active = true;
 
         private static readonly Lazy<Harmony> patches = new Lazy<Harmony>(() =>
@@ -32,8 +30,8 @@ namespace QuaviRa.Tests
             var infraSettings = (SettingsBase)typeof(DbInfraDataContext).Assembly.GetType("QuaviRa.DataAccess.Properties.Settings").GetProperty("Default").GetValue(null);
             infraSettings["QuaviRaInfraConnectionString"] = section.Settings.Get("QuaviRaInfraConnectionString").Value.ValueXml.InnerText;
             var harmony = new Harmony("QuaviRa.Tests.BehindLicence");
-            harmony.Patch(AccessTools.Method(typeof(DirectAccessClient), "connect"), new HarmonyMethod(typeof(BehindLicence), nameof(connectPrefix)));
-            harmony.Patch(AccessTools.Method(typeof(DataAccessService), "createclient"), new HarmonyMethod(typeof(BehindLicence), nameof(createclientPrefix)));
+            harmony.Patch(AccessTools.Constructor(typeof(DirectAccess), new[] { typeof(OrganizationSetting) }), new HarmonyMethod(typeof(BehindLicence), nameof(constructorPrefix)));
+            harmony.Patch(AccessTools.Constructor(typeof(DirectAccess), new[] { typeof(OrganizationSetting), typeof(string) }), new HarmonyMethod(typeof(BehindLicence), nameof(namedConstructorPrefix)));
             return harmony;
         });
 
@@ -48,41 +46,28 @@ namespace QuaviRa.Tests
             }
         }
 
-        public static DirectAccess Open(OrganizationSetting settings, string connectionName = null)
+        private static bool constructorPrefix(DirectAccess __instance, OrganizationSetting settings) => namedConstructorPrefix(__instance, settings, string.Empty);
+
+        private static bool namedConstructorPrefix(DirectAccess __instance, OrganizationSetting settings, string dbConnectionName)
         {
-            var access = (DirectAccess)FormatterServices.GetUninitializedObject(typeof(DirectAccess));
-            var fields = Traverse.Create(access);
+            if (!Active) return true;
+            var fields = Traverse.Create(__instance);
             using (var db = new DbInfraDataContext())
             {
                 var organization = db.Organization.Single(x => x.Name == settings.OrganizationName);
-                var name = string.IsNullOrEmpty(connectionName) ? organization.DatabaseCnx : connectionName;
+                var name = string.IsNullOrEmpty(dbConnectionName) ? organization.DatabaseCnx : dbConnectionName;
                 var connectionString = db.DataBaseConnectionStrings.Single(x => x.ConnectionName == name);
                 var factory = DbProviderFactories.GetFactory(connectionString.ConnectionProvider);
                 DbConnection connection = factory.CreateConnection();
                 connection.ConnectionString = connectionString.ConnectionString;
                 connection.Open();
                 fields.Field("_settings").SetValue(settings);
-                fields.Field("_dbConnectionName").SetValue(connectionName ?? string.Empty);
+                fields.Field("_dbConnectionName").SetValue(dbConnectionName);
                 fields.Field("organization").SetValue(organization);
                 fields.Field("_cnxStringSetting").SetValue(connectionString);
                 fields.Field("_dbProviderFactory").SetValue(factory);
                 fields.Field("dbConnection").SetValue(connection);
             }
-            return access;
-        }
-
-        private static bool connectPrefix(OrganizationSetting ____settings, string ____dbCnxName, ref DirectAccess __result)
-        {
-            if (!Active) return true;
-            __result = Open(____settings, ____dbCnxName);
-            return false;
-        }
-
-        private static bool createclientPrefix(OrganizationSetting settings, ref DirectAccess ___dac, ref Organization ____organization)
-        {
-            if (!Active) return true;
-            ___dac = Open(settings);
-            ____organization = ___dac.Organization;
             return false;
         }
     }

@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.Linq;
+using System.Reflection;
 using System.Security.Authentication;
 using System.Web.Security;
 using QuaviRa.DataAccess;
@@ -239,7 +241,19 @@ namespace QuaviRa.Tests
             Assert.True(member.IsLockedOut);
             Assert.Equal(System.Data.SqlTypes.SqlDateTime.MinValue.Value, member.LastActivityDate);
 
-            var back = UserModel.ParseUserToModel(member);
+            // Under Mono, MembershipUser.IsOnline starts System.Web, whose configuration system then stands in
+            // for this process's App.config (WCF endpoints and clients): the process's own is put back.
+            var configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var ownConfiguration = configSystem.GetValue(null);
+            UserModel back;
+            try
+            {
+                back = UserModel.ParseUserToModel(member);
+            }
+            finally
+            {
+                configSystem.SetValue(null, ownConfiguration);
+            }
             Assert.Equal(model.Id, back.Id);
             Assert.Equal("jdupont", back.Login);
             Assert.Equal("j@quavira.fr", back.Email);
