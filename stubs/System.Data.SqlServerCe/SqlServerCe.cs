@@ -17,8 +17,6 @@ namespace System.Data.SqlServerCe
         public static readonly SqlCeProviderFactory Instance = new SqlCeProviderFactory();
 
         public override DbConnection CreateConnection() => new SqlCeConnection();
-        public override DbCommand CreateCommand() => new SqlCeCommand();
-        public override DbParameter CreateParameter() => new MySqlParameter();
     }
 
     public sealed class SqlCeConnection : DbConnection
