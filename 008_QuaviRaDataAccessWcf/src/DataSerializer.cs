@@ -21,7 +21,7 @@ namespace QuaviRa.DataAccess.Wcf
                 {
                     if (property.PropertyType.IsValueType || property.PropertyType.Name == "String")
                     {
-                        XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, property.GetValue(item));
+                        XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, System.Security.SecurityElement.Escape(property.GetValue(item)?.ToString()));
                     }
                 }
                 XMLString.AppendLine(@"/>");
@@ -129,7 +129,7 @@ namespace QuaviRa.DataAccess.Wcf
             {
                 if (property.PropertyType.IsValueType || property.PropertyType.Name == "String")
                 {
-                    XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, property.GetValue(obj));
+                    XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, System.Security.SecurityElement.Escape(property.GetValue(obj)?.ToString()));
                 }
             }
 

@@ -11,7 +11,7 @@ namespace QuaviRa.Tests
         [Fact]
         public void ListRoundTripKeepsValuesNullsAndBooleans()
         {
-            var entry = new EntryModel { Id = Guid.NewGuid(), EntryDate = new DateTime(2026, 3, 4, 5, 6, 7), Name = "Vente", IsValid = true, GuideId = null, ValidateDate = null };
+            var entry = new EntryModel { Id = Guid.NewGuid(), EntryDate = new DateTime(2026, 3, 4, 5, 6, 7), Name = "Vente & \"remise\" <10%> d'été", IsValid = true, GuideId = null, ValidateDate = null };
             var other = new EntryModel { Id = Guid.NewGuid(), GuideId = Guid.NewGuid(), IsValid = false };
             var xml = DataSerializer.SerializeList(new List<object> { entry, other }, typeof(EntryModel));
 
@@ -20,7 +20,7 @@ namespace QuaviRa.Tests
             Assert.Equal(2, back.Count);
             Assert.Equal(entry.Id, back[0].Id);
             Assert.Equal(entry.EntryDate, back[0].EntryDate);
-            Assert.Equal("Vente", back[0].Name);
+            Assert.Equal("Vente & \"remise\" <10%> d'été", back[0].Name);
             Assert.True(back[0].IsValid);
             Assert.Null(back[0].GuideId);
             Assert.Null(back[0].ValidateDate);
@@ -42,6 +42,10 @@ namespace QuaviRa.Tests
             Assert.Equal(12.5m, byName.Amount);
             Assert.Equal("D", byName.AmountDirection);
             Assert.Throws<IndexOutOfRangeException>(() => DataSerializer.DeserializeItem(xml, "Inconnu"));
+
+            var account = new AccountModel { Numero = "627", Label = "Frais & \"commissions\" <banque> d'agios" };
+            var accountBack = (AccountModel)DataSerializer.DeserializeItem(DataSerializer.SerializeItem(account, "AccountModel"), "AccountModel");
+            Assert.Equal(account.Label, accountBack.Label);
         }
 
         [Fact]
