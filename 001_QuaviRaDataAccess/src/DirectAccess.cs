@@ -19,6 +19,9 @@ namespace QuaviRa.DataAccess
         private DbTransaction _transaction;
         private Organization organization = null;
 
+        // The transaction of BeginTransaction is pending until its commit or rollback takes its connection.
+        private bool transactionPending => _transaction != null && _transaction.Connection != null;
+
         public Organization Organization
         {
             get { return organization; }
@@ -104,7 +107,7 @@ namespace QuaviRa.DataAccess
         public void Dispose()
         {
             // The connection of a pending transaction stays open for it, until its commit or rollback.
-            if (_transaction != null && _transaction.Connection != null)
+            if (transactionPending)
                 return;
             if (dbConnection != null)
             {
@@ -135,8 +138,7 @@ namespace QuaviRa.DataAccess
                     item.Value = System.DBNull.Value;
             }
             // A write joins the pending transaction of BeginTransaction, as the reads do, or else runs in its own.
-            bool joined = _transaction != null && _transaction.Connection != null;
-            using (DbTransaction transaction = joined ? null : command.Connection.BeginTransaction())
+            using (DbTransaction transaction = transactionPending ? null : command.Connection.BeginTransaction())
             {
                 command.Transaction = transaction ?? _transaction;
                 int nbRows = command.ExecuteNonQuery();
