@@ -44,9 +44,9 @@ namespace QuaviRa.Security
             List<UserModel> userModelList = client.GetDataList<UserModel>("Users", "Login=@p0", new WhereParameter[] { new WhereParameter { Name = "@p0", Value = userLogin } });
             if (userModelList != null && userModelList.Any())
             {
-                if (userModelList.Any(x => x.Password == Pencrypted))
+                if (userModelList.Any(x => x.Password == Pencrypted && !x.IsLocked))
                 {
-                    var userModel = userModelList.FirstOrDefault(x => x.Password == Pencrypted);
+                    var userModel = userModelList.FirstOrDefault(x => x.Password == Pencrypted && !x.IsLocked);
                     userModel.Password = newPencrypted;
                     client.UpdateItem("Users", userModel, userModel.Id, identity);
                     return true;
@@ -109,9 +109,9 @@ namespace QuaviRa.Security
             List<UserModel> userModelList = client.GetDataList<UserModel>("Users", "Login=@p0", new WhereParameter[] { new WhereParameter { Name = "@p0", Value = userLogin } });
             if (userModelList != null && userModelList.Any())
             {
-                if (userModelList.Any(x => x.Password == passwordencrypted))
+                if (userModelList.Any(x => x.Password == passwordencrypted && !x.IsLocked))
                 {
-                    var userModel = userModelList.FirstOrDefault(x => x.Password == passwordencrypted);
+                    var userModel = userModelList.FirstOrDefault(x => x.Password == passwordencrypted && !x.IsLocked);
                     userModel.PasswordQuestion = newPasswordQuestion;
                     userModel.PasswordQuestionAnswer = newPasswordAnswer;
                     client.UpdateItem("Users", userModel, userModel.Id, identity);
@@ -246,7 +246,7 @@ namespace QuaviRa.Security
         {
             userModel.LoginBadPasswordAttempted++;
             int max = settings.MaxBadPasswordAllowed;
-            if (userModel.LoginBadPasswordAttempted == max)
+            if (userModel.LoginBadPasswordAttempted >= max)
             {
                 userModel.IsLocked = true;
                 userModel.LockedDate = DateTime.Now;
@@ -325,6 +325,7 @@ namespace QuaviRa.Security
                 var userModel = userModelList.FirstOrDefault();
                 userModel.IsLocked = false;
                 userModel.LockedDate = null;
+                userModel.LoginBadPasswordAttempted = 0;
                 client.UpdateItem("Users", userModel, userModel.Id, identity);
             }
             else
@@ -387,6 +388,8 @@ namespace QuaviRa.Security
             IDataAccessClient client = DataAccessFactory.CreateClient(settings);
             client.LogInfo(_assemblyName, _className, "UpdateUser", "début du processus " + user.Name);
             var ciblUser = GetUser(settings, user.Id);
+            if (ciblUser == null)
+                throw new AuthenticationException("impossible de trouver l'utilisateur " + user.Login);
             ciblUser.Comment = user.Comment;
             ciblUser.Email = user.Email;
             ciblUser.IsApproved = user.IsApproved;

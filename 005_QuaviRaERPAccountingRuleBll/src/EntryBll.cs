@@ -31,9 +31,10 @@ namespace QuaviRa.ERP.AccountingRule.Bll
         {
             client.LogInfo("QuaviRa.ERP.AccountingRule", "EntryBll", "Update", "début du processus");
 
-            // A validated entry is frozen. ValidEntry sets IsValid and saves through
-            // client.UpdateItem directly, because this method would refuse the change.
-            if (entry.IsValid)
+            // A validated entry is frozen, as the model or the stored entry says. ValidEntry sets
+            // IsValid and saves through client.UpdateItem directly, because this method would
+            // refuse the change.
+            if (entry.IsValid || Get(client, entry.Id)?.IsValid == true)
                 throw new System.NotSupportedException("Impossible de modifier une écriture déjà validée !");
 
             client.UpdateItem("Accounting_Entry", entry, entry.Id, userLogin);
@@ -188,9 +189,9 @@ namespace QuaviRa.ERP.AccountingRule.Bll
         {
             client.LogInfo("QuaviRa.ERP.AccountingRule", "EntryBll", "ComputeTotalAmountForBook", "début du processus");
 
-            // Only validated entries count toward the book totals. A book with no accounts throws
-            // here, because ListEntriesForBook returns null in that case.
-            var entries = ListEntriesForBook(client, bookId).Where(x => x.IsValid); // récupère la liste des écritures
+            // Only validated entries count toward the book totals. A null account list, for which
+            // ListEntriesForBook returns null, gives zero totals.
+            var entries = (ListEntriesForBook(client, bookId) ?? new List<EntryWithTotalModel>()).Where(x => x.IsValid); // récupère la liste des écritures
 
             // Création du résult
             var result = new TotalAmountModel()
@@ -228,8 +229,9 @@ namespace QuaviRa.ERP.AccountingRule.Bll
 
         private static bool entryIsValid(Guid entryId, IDataAccessClient client)
         {
+            // A line whose entry was deleted counts as not validated.
             var entry = EntryBll.Get(client, entryId);
-            return entry.IsValid;
+            return entry != null && entry.IsValid;
         }
 
         /// <summary>
@@ -251,8 +253,9 @@ namespace QuaviRa.ERP.AccountingRule.Bll
             // several lines.
             foreach (Guid entryId in lines.Select(x => x.EntryId).Distinct())
             {
-                // Récupère l'écriture
+                // Récupère l'écriture; the lines of a deleted entry are left out
                 var entry = EntryBll.Get(client, entryId);
+                if (entry == null) continue;
 
                 // Converti et ajoute les totaux
                 var ewt = new EntryWithTotalModel();
@@ -289,8 +292,9 @@ namespace QuaviRa.ERP.AccountingRule.Bll
             var result = new List<EntryWithTotalModel>();
             foreach (Guid entryId in lines.Select(x => x.EntryId).Distinct()) // trouve les id des écritures
             {
-                // Récupère l'écriture
+                // Récupère l'écriture; the lines of a deleted entry are left out
                 var entry = EntryBll.Get(client, entryId);
+                if (entry == null) continue;
 
                 var ewt = new EntryWithTotalModel();
                 ewt = DataSerializer.CopyObject<EntryWithTotalModel>(entry);

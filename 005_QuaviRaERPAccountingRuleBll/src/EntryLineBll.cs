@@ -58,14 +58,15 @@ namespace QuaviRa.ERP.AccountingRule.Bll
         public static void Update(IDataAccessClient client, EntryLineModel line, string userLogin)
         {
             client.LogInfo("QuaviRa.ERP.AccountingRule", "EntryLineBll", "Update", "début du processus");
-            // The entry is checked using the EntryId from the incoming model, not from the stored
-            // row. If a line is moved to another entry, only the target entry is checked.
+            // The entry is checked using the EntryId from the incoming model, and the stored line's
+            // own entry too, so a line cannot be moved out of a validated entry.
             var entry = EntryBll.Get(client, line.EntryId);
             if (entry == null)
             {
                 throw new NotSupportedException("impossible de modifier une ligne pour une écriture qui n'existe pas !");
             }
-            if (entry.IsValid)
+            var stored = Get(client, line.Id);
+            if (entry.IsValid || (stored != null && EntryBll.Get(client, stored.EntryId)?.IsValid == true))
             {
                 throw new NotSupportedException("impossible de modifier une ligne pour une écriture qui déjà validée !");
 

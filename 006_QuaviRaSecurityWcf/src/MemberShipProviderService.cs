@@ -36,7 +36,7 @@ namespace QuaviRa.Security.Wcf
                 Comment = "créé le " + DateTime.Now,
                 CreateDate = DateTime.Now,
                 Email = email,
-                IsApproved = false,
+                IsApproved = isApproved,
                 IsLocked = false,
                 IsLogged = false,
                 Login = username,
@@ -68,7 +68,7 @@ namespace QuaviRa.Security.Wcf
                 {
                     UserBll.DeleteUser(settings,identity, member.Id);
                 }
-                return true;
+                return member != null;
             }
             catch (Exception ex)
             {
@@ -146,13 +146,15 @@ namespace QuaviRa.Security.Wcf
         public void LockUser(OrganizationSecuritySettings settings, string Identity, string userName)
         {
             var usr = GetAllUsers(settings, Identity).FirstOrDefault(x => x.Login == userName);
-            UserBll.LockUser(settings, usr.Id, Identity);
+            if (usr != null)
+                UserBll.LockUser(settings, usr.Id, Identity);
         }
 
         public void SetOnline(OrganizationSecuritySettings settings, string Identity, string userName)
         {
             var usr = GetAllUsers(settings, Identity).FirstOrDefault(x => x.Login == userName);
-            UserBll.SetOnline(settings, usr.Id, Identity);
+            if (usr != null)
+                UserBll.SetOnline(settings, usr.Id, Identity);
         }
     }
 }

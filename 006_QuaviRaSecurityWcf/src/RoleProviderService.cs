@@ -22,6 +22,8 @@ namespace QuaviRa.Security.Wcf
         public bool DeleteRole(OrganizationSecuritySettings settings, string Identity, string roleName)
         {
             var role = GetRoleByName(settings, roleName);
+            if (role == null)
+                return false;
             RoleBll.DeleteRole(settings, Identity, role.Id);
             return true;
         }

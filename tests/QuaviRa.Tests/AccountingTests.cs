@@ -159,11 +159,17 @@ namespace QuaviRa.Tests
             Assert.True(service.GetEntry(saved.Id).IsValid);
             Assert.Equal("chef", service.GetEntry(saved.Id).ValidateBy);
             Assert.Throws<NotSupportedException>(() => service.UpdateEntry(valid, "comptable"));
+            valid.IsValid = false;
+            Assert.Throws<NotSupportedException>(() => service.UpdateEntry(valid, "comptable"));
+            Assert.True(service.GetEntry(saved.Id).IsValid);
             Assert.Throws<IndexOutOfRangeException>(() => service.ValidEntry(Guid.NewGuid(), "chef"));
 
-            var draft = entry(DateTime.Today);
+            // The lines of a deleted draft stay, and count in no total of their account.
+            var draft = entry(DateTime.Today, bank, "D", 4);
             service.DeleteEntry(draft.Id, "comptable");
             Assert.Null(service.GetEntry(draft.Id));
+            Assert.Equal(100m, service.ComputeTotalAmountForAccount(bank.Id).D);
+            Assert.Equal(saved.Id, Assert.Single(service.ListEntriesForAccount(bank.Id)).Id);
         }
 
         [Fact]
@@ -192,6 +198,8 @@ namespace QuaviRa.Tests
             service.ValidEntry(saved.Id, "chef");
             extra.Id = Guid.NewGuid();
             Assert.Throws<NotSupportedException>(() => service.InsertEntryLine(extra, "comptable"));
+            Assert.Throws<NotSupportedException>(() => service.UpdateEntryLine(lines[0], "comptable"));
+            lines[0].EntryId = entry(DateTime.Today).Id;
             Assert.Throws<NotSupportedException>(() => service.UpdateEntryLine(lines[0], "comptable"));
             Assert.Throws<NotSupportedException>(() => service.DeleteEnryLine(lines[0].Id, "comptable"));
             Assert.Equal(2, service.GetLinesForEntry(saved.Id).Count);

@@ -48,15 +48,16 @@ namespace QuaviRa.Tests
         {
             var user = createUser();
             Assert.NotEqual("secret", stored(user).Password);
+            Assert.True(stored(user).IsApproved);
             Assert.Equal(user.Id, Assert.Single(members.FindUsersByEmail(settings, "admin", user.Email)).Id);
             Assert.Equal(user.Id, Assert.Single(members.FindUsersByName(settings, "admin", user.Login)).Id);
             Assert.Contains(members.GetAllUsers(settings, "admin"), x => x.Id == user.Id);
 
             user.Comment = "modifié";
-            user.IsApproved = true;
+            user.IsApproved = false;
             members.UpdateUser(settings, "admin", user);
             Assert.Equal("modifié", stored(user).Comment);
-            Assert.True(stored(user).IsApproved);
+            Assert.False(stored(user).IsApproved);
 
             Assert.True(members.DeleteUser(settings, "admin", user.Login));
             Assert.Null(stored(user));
@@ -110,6 +111,13 @@ namespace QuaviRa.Tests
             var locked = Assert.Throws<AuthenticationException>(() => members.ValidateUsers(settings, "admin", user.Login, "secret", "poste1"));
             Assert.Equal("Mot de passe incorrect ou compte désactivé", locked.Message);
 
+            // Unlocked, the account counts its bad passwords anew and locks again at the maximum.
+            Assert.True(members.UnlockUser(settings, "admin", user.Login));
+            Assert.Throws<AuthenticationException>(() => members.ValidateUsers(settings, "admin", user.Login, "faux", "poste1"));
+            Assert.False(stored(user).IsLocked);
+            Assert.Throws<AuthenticationException>(() => members.ValidateUsers(settings, "admin", user.Login, "faux", "poste1"));
+            Assert.True(stored(user).IsLocked);
+
             var unknown = Some.Name("personne");
             Assert.Equal("impossible de trouver l'utilisateur " + unknown,
                 Assert.Throws<AuthenticationException>(() => members.ValidateUsers(settings, "admin", unknown, "secret", "poste1")).Message);
@@ -131,9 +139,13 @@ namespace QuaviRa.Tests
 
             members.LockUser(settings, "admin", user.Login);
             Assert.True(stored(user).IsLocked);
+            Assert.Throws<AuthenticationException>(() => members.ChangePassword(settings, "admin", user.Login, "oublié", "autre"));
+            Assert.Throws<AuthenticationException>(() => members.ChangePasswordQuestionAndAnswer(settings, "admin", user.Login, "oublié", "q", "r"));
             Assert.True(members.UnlockUser(settings, "admin", user.Login));
             Assert.False(stored(user).IsLocked);
             Assert.Null(stored(user).LockedDate);
+            Assert.Equal("ville ?", stored(user).PasswordQuestion);
+            Assert.True(members.ChangePassword(settings, "admin", user.Login, "oublié", "autre"));
             Assert.False(members.UnlockUser(settings, "admin", Some.Name("personne")));
         }
 
@@ -154,6 +166,7 @@ namespace QuaviRa.Tests
 
             Assert.True(roles.DeleteRole(settings, "admin", name));
             Assert.False(roles.RoleExists(settings, name));
+            Assert.False(roles.DeleteRole(settings, "admin", name));
             Assert.Null(roles.GetRoleByName(settings, name));
         }
 
