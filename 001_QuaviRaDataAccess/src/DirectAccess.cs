@@ -233,7 +233,7 @@ namespace QuaviRa.DataAccess
           
             using(DbCommand command=dbConnection.CreateCommand())
             {
-                if(_transaction!=null)
+                if(transactionPending)
                     command.Transaction=_transaction; 
                 string sql = string.Format("Select * FROM {0}",tableName);
                 if (!string.IsNullOrEmpty(where))
@@ -291,6 +291,7 @@ namespace QuaviRa.DataAccess
                 catch (DbException ex)
                 {
                     LogManager.LogException(_settings, eventSource, method,ex);
+                    throw;
                 }
             }
             LogManager.LogWriteInfo(_settings, eventSource, method, "Fin");
@@ -307,7 +308,7 @@ namespace QuaviRa.DataAccess
 
             using (DbCommand command = dbConnection.CreateCommand())
             {
-                if (_transaction != null)
+                if (transactionPending)
                     command.Transaction = _transaction;
                 string sql = string.Format("Select * FROM {0}", tableName);
                 if (!string.IsNullOrEmpty(where))
@@ -365,6 +366,7 @@ namespace QuaviRa.DataAccess
                 catch (DbException ex)
                 {
                     LogManager.LogException(_settings, eventSource, method, ex);
+                    throw;
                 }
             }
             LogManager.LogWriteInfo(_settings, eventSource, method, "Fin");
@@ -549,6 +551,8 @@ namespace QuaviRa.DataAccess
             {
                 IQueryable<History> iqueryableResult = db.History.Where(x => x.OrganizationId == this.Organization.Id);
 
+                if (!string.IsNullOrEmpty(tableName))
+                    iqueryableResult = iqueryableResult.Where(x => System.Data.Linq.SqlClient.SqlMethods.Like(x.ObjectType, tableName));
                 if (opk != null && opk.HasValue)
                 {
                     iqueryableResult = iqueryableResult.Where(x => x.ObjectPrimaryKey == opk);
@@ -671,7 +675,7 @@ namespace QuaviRa.DataAccess
                     iqueryableResult = iqueryableResult.Where(x => System.Data.Linq.SqlClient.SqlMethods.Like(x.EventSource, "%"+source+"%"));
                 }
                 if (eventLevelMinimum != null && eventLevelMinimum.HasValue)
-                    iqueryableResult = iqueryableResult.Where(x => x.EventLevel > eventLevelMinimum);
+                    iqueryableResult = iqueryableResult.Where(x => x.EventLevel >= eventLevelMinimum);
                 if (!string.IsNullOrEmpty(EventSubject))
                     iqueryableResult = iqueryableResult.Where(x => System.Data.Linq.SqlClient.SqlMethods.Like(x.EventSubject, "%" + EventSubject + "%"));
                 if (startDate != null && startDate.HasValue)
@@ -786,7 +790,8 @@ namespace QuaviRa.DataAccess
                 org.SupportEmail=organization.SupportEmail;
                 org.SupportPhone=organization.SupportPhone;
                 org.ZipCode=organization.ZipCode;
-                this.organization = org;
+                if (org.Id == this.organization?.Id)
+                    this.organization = org;
                 db.SubmitChanges();
             }
         }
@@ -826,7 +831,7 @@ namespace QuaviRa.DataAccess
 
             DbCommand command = dbConnection.CreateCommand();
             command.CommandText = sql;
-            if(_transaction!=null)
+            if(transactionPending)
                 command.Transaction=_transaction;
             object result = command.ExecuteScalar();
             LogManager.LogWriteInfo(_settings, eventSource, method, "Fin");
@@ -934,6 +939,8 @@ namespace QuaviRa.DataAccess
 
             using (DbCommand command = dbConnection.CreateCommand())
             {
+                if (transactionPending)
+                    command.Transaction = _transaction;
                 string sql = string.Format("Select * FROM {0}", tableName);
                 if (!string.IsNullOrEmpty(where))
                 {
@@ -962,6 +969,7 @@ namespace QuaviRa.DataAccess
                 catch (DbException ex)
                 {
                     LogManager.LogException(_settings, eventSource, method, ex);
+                    throw;
                 }
             }
             LogManager.LogWriteInfo(_settings, eventSource, method, "Fin");
@@ -986,6 +994,8 @@ namespace QuaviRa.DataAccess
 
             DbCommand command = dbConnection.CreateCommand();
             command.CommandText = sql;
+            if (transactionPending)
+                command.Transaction = _transaction;
             foreach (var item in parameters)
             {
                 DbParameter parameter = command.CreateParameter();
@@ -1011,6 +1021,8 @@ namespace QuaviRa.DataAccess
             using (DbCommand command = dbConnection.CreateCommand())
             {
                 command.CommandText = sql;
+                if (transactionPending)
+                    command.Transaction = _transaction;
 
                 if (whereArguments != null && whereArguments.Any())
                 {
@@ -1032,6 +1044,7 @@ namespace QuaviRa.DataAccess
                 catch (DbException ex)
                 {
                     LogManager.LogException(_settings, eventSource, "ExecuteCommandDataTable", ex);
+                    throw;
                 }
             }
             LogManager.LogWriteInfo(_settings, eventSource, "ExecuteCommandDataTable", "Fin");

@@ -362,14 +362,54 @@ namespace QuaviRa.DataAccess.Client
 
 
         /// <summary>
-        /// The DirectAccess created here is not disposed by this method, so the caller owns the
-        /// transaction and whatever it holds until commit or rollback; the calls made on this client
-        /// in between run in it.
+        /// The caller owns the transaction until commit or rollback; the calls made on this client
+        /// in between run in it. Its commit, rollback or dispose disposes the DirectAccess created here.
         /// </summary>
         public DbTransaction BeginTransaction()
         {
             _transactionAccess = connect();
-            return _transaction = _transactionAccess.BeginTransaction();
+            return _transaction = new ClientTransaction(_transactionAccess.BeginTransaction(), _transactionAccess);
+        }
+
+        /// <summary>
+        /// The transaction of BeginTransaction: once it ends, the DirectAccess that holds its connection is disposed.
+        /// </summary>
+        private class ClientTransaction : DbTransaction
+        {
+            private readonly DbTransaction _inner;
+            private readonly DirectAccess _access;
+
+            public ClientTransaction(DbTransaction inner, DirectAccess access)
+            {
+                _inner = inner;
+                _access = access;
+            }
+
+            protected override DbConnection DbConnection => _inner.Connection;
+
+            public override IsolationLevel IsolationLevel => _inner.IsolationLevel;
+
+            public override void Commit()
+            {
+                _inner.Commit();
+                _access.Dispose();
+            }
+
+            public override void Rollback()
+            {
+                _inner.Rollback();
+                _access.Dispose();
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    _inner.Dispose();
+                    _access.Dispose();
+                }
+                base.Dispose(disposing);
+            }
         }
 
 

@@ -21,7 +21,7 @@ namespace QuaviRa.DataAccess.Wcf
                 {
                     if (property.PropertyType.IsValueType || property.PropertyType.Name == "String")
                     {
-                        XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, System.Security.SecurityElement.Escape(property.GetValue(item)?.ToString()));
+                        XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, System.Security.SecurityElement.Escape((property.GetValue(item) as DateTime?)?.ToString("o") ?? property.GetValue(item)?.ToString()));
                     }
                 }
                 XMLString.AppendLine(@"/>");
@@ -103,7 +103,7 @@ namespace QuaviRa.DataAccess.Wcf
             switch (propType.Name)
             {
                 case "DateTime":
-                    return DateTime.Parse(value);
+                    return DateTime.Parse(value, null, System.Globalization.DateTimeStyles.RoundtripKind);
                 case "Int32":
                     return Int32.Parse(value);
                 case "Decimal":
@@ -117,7 +117,9 @@ namespace QuaviRa.DataAccess.Wcf
                     if (value == "1") return true;
                     return Boolean.Parse(value);
                 default:
-                    return value;
+                    // Other value types (double, float, short, byte, enums...) are read from their text.
+                    if (propType.IsEnum) return Enum.Parse(propType, value);
+                    return propType.IsValueType ? Convert.ChangeType(value, propType) : value;
             }
         }
         public static string SerializeItem(object obj, string objtype)
@@ -129,7 +131,7 @@ namespace QuaviRa.DataAccess.Wcf
             {
                 if (property.PropertyType.IsValueType || property.PropertyType.Name == "String")
                 {
-                    XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, System.Security.SecurityElement.Escape(property.GetValue(obj)?.ToString()));
+                    XMLString.AppendFormat("{0}=\"{1}\" ", property.Name, System.Security.SecurityElement.Escape((property.GetValue(obj) as DateTime?)?.ToString("o") ?? property.GetValue(obj)?.ToString()));
                 }
             }
 

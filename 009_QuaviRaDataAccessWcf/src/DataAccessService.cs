@@ -7,7 +7,7 @@ namespace QuaviRa.DataAccess.Wcf
     using System.Linq;
     using System.Reflection;
 
-    public class DataAccessService : IDataAccessService
+    public class DataAccessService : IDataAccessService, IDisposable
     {
         DirectAccess dac;
         Organization _organization;
@@ -15,6 +15,9 @@ namespace QuaviRa.DataAccess.Wcf
 
         private void createclient(OrganizationSetting settings)
         {
+            // The instance may serve call after call: the DirectAccess of the previous call closes its connection.
+            if (dac != null)
+                dac.Dispose();
             dac = new DirectAccess(settings);
             _organization = dac.Organization;
         }
@@ -56,6 +59,8 @@ namespace QuaviRa.DataAccess.Wcf
                 throw new Exception("impossible de connecter");
 
             var myAssembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(x => x.DefinedTypes.Any(t => t.FullName == objTypeName));
+            if (myAssembly == null)
+                throw new IndexOutOfRangeException("impossible de trouver l'objet " + objTypeName);
             Type objType = myAssembly.GetType(objTypeName);
 
             List<object> data = dac.GetDataList(tableName, objType, where, whereArguments, sort, pageSize, pageIndex);
@@ -326,6 +331,12 @@ namespace QuaviRa.DataAccess.Wcf
             return dac.ExecuteCommandDataTable(tableName, sql, whereArguments, userLogin);
         }
 
+        // Where WCF disposes the service instance after its call, the DirectAccess of the call closes its connection.
+        public void Dispose()
+        {
+            if (dac != null)
+                dac.Dispose();
+        }
 
     }
 }

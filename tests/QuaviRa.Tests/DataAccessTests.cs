@@ -125,6 +125,22 @@ namespace QuaviRa.Tests
             });
             Assert.Equal("commande", client.GetDataList<RoleModel>("Roles", "Id=@p0", Some.Where(role.Id.ToString())).Single().Description);
             Assert.Equal(Convert.ToInt64(client.GetDataList<RoleModel>("Roles").Count), Convert.ToInt64(client.ExecuteCommand("SELECT COUNT(*) FROM Roles")));
+
+            // In a pending transaction, the tables and commands run in it; each transaction's connection is released at its end.
+            var connections = Some.Connections(client);
+            for (int i = 0; i < 20; i++)
+                using (client.BeginTransaction())
+                {
+                    client.ExecuteCommand("UPDATE Roles SET Description=@description WHERE Id=@id", new[]
+                    {
+                        new DbParameterModel { Name = "@description", Value = "en cours" },
+                        new DbParameterModel { Name = "@id", Value = role.Id.ToString() }
+                    });
+                    Assert.Equal("en cours", client.GetDataTable("Roles", "Id=@p0", Some.Where(role.Id.ToString())).Rows[0]["Description"]);
+                    Assert.Equal("en cours", client.ExecuteCommandDataTable("R", "SELECT Description FROM Roles WHERE Id=@p0", Some.Where(role.Id.ToString()), "lecteur").Rows[0]["Description"]);
+                }
+            Assert.Equal("commande", client.GetDataTable("Roles", "Id=@p0", Some.Where(role.Id.ToString())).Rows[0]["Description"]);
+            Assert.InRange(Some.Connections(client), 0, connections + 5);
         }
 
         [Fact]
@@ -182,7 +198,7 @@ namespace QuaviRa.Tests
             var logs = client.GetLogging(source);
             Assert.Equal(new[] { 1, 2, 3 }, logs.Select(x => x.EventLevel).OrderBy(x => x));
             Assert.All(logs, x => Assert.Equal(source + ".Classe", x.EventSource));
-            Assert.Equal(new[] { "attention", "erreur" }, client.GetLogging(source, (int)OperationLevels.Information).Select(x => x.EventMessage).OrderBy(x => x));
+            Assert.Equal(new[] { "attention", "erreur" }, client.GetLogging(source, (int)OperationLevels.Warning).Select(x => x.EventMessage).OrderBy(x => x));
             Assert.Equal(2, client.GetLogging(source, null, "Ecrire", DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1)).Count);
 
             client.ClearLogging();
@@ -235,6 +251,19 @@ namespace QuaviRa.Tests
             organization.City = Some.Name("Ville");
             client.UpdateOrganization(organization);
             Assert.Equal(organization.City, client.CurrentOrganization.City);
+
+            var other = new Organization { Id = Guid.NewGuid(), Name = Some.Name("Autre"), DatabaseCnx = "QuaviRaData", LicenseKey = Guid.NewGuid().ToString(), StartUsageDate = DateTime.Today };
+            using (var db = new DbInfraDataContext())
+            {
+                db.Organization.InsertOnSubmit(other);
+                db.SubmitChanges();
+            }
+            using (var access = new DirectAccess(settings))
+            {
+                other.City = Some.Name("Ville");
+                access.UpdateOrganization(other);
+                Assert.Equal(organization.Id, access.Organization.Id);
+            }
 
             var application = Some.Name("Appli");
             using (var db = new DbInfraDataContext())

@@ -28,6 +28,27 @@ namespace QuaviRa.Tests
             Assert.Equal(other.GuideId, back[1].GuideId);
         }
 
+        public class Measure
+        {
+            public double Ratio { get; set; }
+            public float Rate { get; set; }
+            public short Count { get; set; }
+            public byte Level { get; set; }
+            public QuaviRa.DataAccess.OperationLevels Severity { get; set; }
+        }
+
+        [Fact]
+        public void ListRoundTripReadsOtherValueTypes()
+        {
+            var measure = new Measure { Ratio = 0.25, Rate = 1.5f, Count = -3, Level = 7, Severity = QuaviRa.DataAccess.OperationLevels.Warning };
+            var back = Assert.Single(DataSerializer.DeserializeData<Measure>(DataSerializer.SerializeList(new List<object> { measure }, typeof(Measure))));
+            Assert.Equal(0.25, back.Ratio);
+            Assert.Equal(1.5f, back.Rate);
+            Assert.Equal(-3, back.Count);
+            Assert.Equal(7, back.Level);
+            Assert.Equal(QuaviRa.DataAccess.OperationLevels.Warning, back.Severity);
+        }
+
         [Fact]
         public void ItemRoundTripFindsTheTypeByFullOrShortName()
         {

@@ -112,6 +112,12 @@ namespace QuaviRa.Tests
             var roleName = Some.Name("role");
             new RoleProviderService().CreateRole(settings, "admin", roleName, "par le service de données");
             Assert.Equal("par le service de données", new RoleProviderService().GetRoleByName(settings, roleName).Description);
+
+            // Each call of the data service releases the connection of its DirectAccess.
+            var connections = Some.Connections(client);
+            for (int i = 0; i < 20; i++)
+                client.GetDataTable("Roles", null);
+            Assert.InRange(Some.Connections(client), 0, connections + 5);
         }
 
         [Fact]

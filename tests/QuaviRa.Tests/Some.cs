@@ -12,5 +12,9 @@ namespace QuaviRa.Tests
         public static string Number(string accountClass) => accountClass + new Random(Guid.NewGuid().GetHashCode()).Next(100000000, 999999999);
 
         public static WhereParameter[] Where(object value) => new[] { new WhereParameter { Name = "p0", Value = value } };
+
+        /// <summary>The connections open on the database server under the project's user.</summary>
+        public static long Connections(QuaviRa.DataAccess.Client.IDataAccessClient client) =>
+            Convert.ToInt64(client.ExecuteCommand("SELECT COUNT(*) FROM information_schema.PROCESSLIST"));
     }
 }
