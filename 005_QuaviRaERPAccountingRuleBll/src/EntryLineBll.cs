@@ -66,7 +66,7 @@ namespace QuaviRa.ERP.AccountingRule.Bll
                 throw new NotSupportedException("impossible de modifier une ligne pour une écriture qui n'existe pas !");
             }
             var stored = Get(client, line.Id);
-            if (entry.IsValid || (stored != null && EntryBll.Get(client, stored.EntryId)?.IsValid == true))
+            if (entry.IsValid || (stored != null && stored.EntryId != line.EntryId && EntryBll.Get(client, stored.EntryId)?.IsValid == true))
             {
                 throw new NotSupportedException("impossible de modifier une ligne pour une écriture qui déjà validée !");
 
