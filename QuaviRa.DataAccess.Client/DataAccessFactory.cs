@@ -45,12 +45,11 @@ namespace QuaviRa.DataAccess.Client
         /// <returns>Data access client</returns>
         public static IDataAccessClient GetConnection(OrganizationSetting setting, string name)
         {
-            DirectAccessClient client;
-            client = new DirectAccessClient(setting);
+            DirectAccessClient client = new DirectAccessClient(setting);
             // Connect only records the name; no database work happens until the first call on the
             // returned client.
             client.Connect(name);
-            return client as IDataAccessClient;
+            return client;
         }
     }
 }

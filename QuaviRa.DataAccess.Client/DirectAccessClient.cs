@@ -147,7 +147,7 @@ namespace QuaviRa.DataAccess.Client
 
         #endregion
 
-        #region IDataAccessLog Members
+        #region Log Members
 
         /// <summary>
         /// Assembly and ClassName are joined with a dot into a single source, so "App" and "Orders"
@@ -187,7 +187,7 @@ namespace QuaviRa.DataAccess.Client
 
         #endregion
 
-        #region IDataAccessOrganization Members
+        #region Organization Members
 
         /// <summary>
         /// Each read of this property opens a new connection and queries again; cache the value
@@ -270,7 +270,7 @@ namespace QuaviRa.DataAccess.Client
 
         #endregion
 
-        #region IDataAccessAdmin Members
+        #region Admin Members
 
         public void ClearFinishedEventEntries()
         {

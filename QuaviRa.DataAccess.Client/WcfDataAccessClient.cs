@@ -68,8 +68,7 @@ namespace QuaviRa.DataAccess.Client
             {
                 // Sends the runtime type's full name for the type field, but passes the short name
                 // into the serializer. A null data argument throws before any request is made.
-                var retVal = dalc.CreateItem(_settings, tableName, data.GetType().FullName, DataSerializer.SerializeItem(data,data.GetType().Name), newKey, userLogin);
-                return retVal;
+                return dalc.CreateItem(_settings, tableName, data.GetType().FullName, DataSerializer.SerializeItem(data,data.GetType().Name), newKey, userLogin);
             }
         }
 
@@ -77,8 +76,7 @@ namespace QuaviRa.DataAccess.Client
         {
             using (var dalc = connect())
             {
-                var retVal = dalc.DeleteItem(_settings, tableName, pkValue, userLogin);
-                return retVal;
+                return dalc.DeleteItem(_settings, tableName, pkValue, userLogin);
             }
         }
 
@@ -90,8 +88,7 @@ namespace QuaviRa.DataAccess.Client
         {
             using (var dalc = connect())
             {
-                var retVal = DataSerializer.DeserializeData<T>(dalc.GetDataList(_settings, tableName, typeof(T).FullName, where, whereArguments, sort, pageSize, pageIndex));
-                return retVal;
+                return DataSerializer.DeserializeData<T>(dalc.GetDataList(_settings, tableName, typeof(T).FullName, where, whereArguments, sort, pageSize, pageIndex));
             }
         }
 
@@ -99,10 +96,9 @@ namespace QuaviRa.DataAccess.Client
         {
             using (var dalc = connect())
             {
-                var retVal = dalc.GetEventEntries(_settings, tableName, eventType, startDate, endDate, isExecuted, isStarted, processInstance);
                 // The service returns an array, and ToList copies it into the List the interface
                 // promises. The same holds for the other list-returning methods.
-                return retVal.ToList();
+                return dalc.GetEventEntries(_settings, tableName, eventType, startDate, endDate, isExecuted, isStarted, processInstance).ToList();
             }
         }
 
@@ -110,9 +106,7 @@ namespace QuaviRa.DataAccess.Client
         {
             using (var dalc = connect())
             {
-                var retVal = dalc.GetEventEntry(_settings, tableName, eventType, objectPrimarykey);
-
-                return retVal;
+                return dalc.GetEventEntry(_settings, tableName, eventType, objectPrimarykey);
             }
         }
 
@@ -120,8 +114,7 @@ namespace QuaviRa.DataAccess.Client
         {
             using (var dalc = connect())
             {
-                var retVal = dalc.GetHistoryForObject(_settings, objType, objPK);
-                return retVal.ToList();
+                return dalc.GetHistoryForObject(_settings, objType, objPK).ToList();
             }
         }
 
@@ -129,8 +122,7 @@ namespace QuaviRa.DataAccess.Client
         {
             using (var dalc = connect())
             {
-                var retVal = dalc.GetVersionForObject(_settings, objType, objPk);
-                return retVal;
+                return dalc.GetVersionForObject(_settings, objType, objPk);
             }
         }
 
@@ -148,8 +140,7 @@ namespace QuaviRa.DataAccess.Client
             {
                 // Serializes the same way as CreateItem, so both must stay in step for the service
                 // to read the payload.
-                var retVal = dalc.UpdateItem(_settings, tableName, data.GetType().FullName, DataSerializer.SerializeItem(data, data.GetType().Name), pkValue, userLogin);
-                return retVal;
+                return dalc.UpdateItem(_settings, tableName, data.GetType().FullName, DataSerializer.SerializeItem(data, data.GetType().Name), pkValue, userLogin);
             }
         }
 

@@ -51,18 +51,18 @@ namespace QuaviRa.DataAccess.Wcf
 
         public static object DeserializeItem(string xml, string objType)
         {
-            var type = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(x => x.DefinedTypes.Any(t => t.FullName == objType || t.Name == objType));
-            if (type != null)
+            var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(x => x.DefinedTypes.Any(t => t.FullName == objType || t.Name == objType));
+            if (assembly != null)
             {
-                var data = type.DefinedTypes.FirstOrDefault(x => x.FullName == objType || x.Name == objType);
-                var item = Activator.CreateInstance(data);
+                var type = assembly.DefinedTypes.FirstOrDefault(x => x.FullName == objType || x.Name == objType);
+                var item = Activator.CreateInstance(type);
 
                 XmlDocument xdoc = new XmlDocument();
                 xdoc.XmlResolver = null;
                 xdoc.LoadXml(xml);
-                var xpath = data.Name + (objType.EndsWith("s") || objType.EndsWith("x") || objType.EndsWith("z") ? "" : "s");
-                var node = xdoc.SelectSingleNode("/" + xpath + "/" + data.Name);
-                foreach (var property in data.GetProperties())
+                var xpath = type.Name + (objType.EndsWith("s") || objType.EndsWith("x") || objType.EndsWith("z") ? "" : "s");
+                var node = xdoc.SelectSingleNode("/" + xpath + "/" + type.Name);
+                foreach (var property in type.GetProperties())
                 {
                     if (node.Attributes[property.Name] != null)
                     {
@@ -154,8 +154,8 @@ namespace QuaviRa.DataAccess.Wcf
             var target = new T();
             var sourceType = source.GetType();
             var targetType = target.GetType();
-            var propertySourceList = targetType.GetProperties().Select(x => x.Name).ToList();
-            foreach (var item in propertySourceList)
+            var targetPropertyNames = targetType.GetProperties().Select(x => x.Name).ToList();
+            foreach (var item in targetPropertyNames)
             {
                 if (sourceType.GetProperties().Any(x => x.Name == item))
                 {
@@ -171,13 +171,13 @@ namespace QuaviRa.DataAccess.Wcf
 
         public static List<DbParameterModel> DeserializeItemFromCSV(string[] columns, string textLine, char[] separators)
         {
-            List<DbParameterModel> TabItem = new List<DbParameterModel>();
+            List<DbParameterModel> items = new List<DbParameterModel>();
             var line = textLine.Split(separators);
             for (int i = 0; i < columns.Length; i++)
             {
-                TabItem.Add(new DbParameterModel { Name = columns[i], Value = line[i] });
+                items.Add(new DbParameterModel { Name = columns[i], Value = line[i] });
             }
-            return TabItem;
+            return items;
 
         }
 
@@ -186,14 +186,14 @@ namespace QuaviRa.DataAccess.Wcf
             var item = new T();
             var type = item.GetType();
             var properties = type.GetProperties();
-            var directoryLine = textLine.Split(separators);
+            var values = textLine.Split(separators);
             foreach (var property in properties)
             {
                 for (int i = 0; i < columns.Length; i++)
                 {
                     if (columns[i].Equals(property.Name, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        property.SetValue(item, parseValue(property, directoryLine[i]));
+                        property.SetValue(item, parseValue(property, values[i]));
                         break;
                     }
                 }

@@ -612,8 +612,7 @@ namespace QuaviRa.DataAccess
         {
             using (DbInfraDataContext db = new DbInfraDataContext())
             {
-                History history = db.PRC_Get_History_LastVersion().FirstOrDefault(x=>x.ObjectType==objType && x.ObjectPrimaryKey==objPk);
-                return history;
+                return db.PRC_Get_History_LastVersion().FirstOrDefault(x=>x.ObjectType==objType && x.ObjectPrimaryKey==objPk);
             }            
         }
 
@@ -800,8 +799,8 @@ namespace QuaviRa.DataAccess
         {
             using (DbInfraDataContext db = new DbInfraDataContext())
             {
-                IQueryable<EventEntry> evenEntries = db.EventEntry.Where(x => x.IsExecuted==true);
-                db.EventEntry.DeleteAllOnSubmit(evenEntries);
+                IQueryable<EventEntry> eventEntries = db.EventEntry.Where(x => x.IsExecuted==true);
+                db.EventEntry.DeleteAllOnSubmit(eventEntries);
                 db.SubmitChanges();
             }
 

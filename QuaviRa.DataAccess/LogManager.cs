@@ -11,9 +11,9 @@ namespace QuaviRa.DataAccess
     {
         /// <summary>
         /// The threshold is compared against OperationLevels values. An entry is written only when
-        /// its level is at least this value, so 1 filters out anything ranked below it.
+        /// its level is at least this value, so Information filters out anything ranked below it.
         /// </summary>
-        private static int _LogLevel = 1;
+        private static int _LogLevel = (int)OperationLevels.Information;
 
         public static void LogWriteInfo(OrganizationSetting settings, string source, string subject, string message)
         {
