@@ -129,13 +129,13 @@ namespace QuaviRa.Security
             var ro = RoleBll.GetRoleByName(settings, roleName);
             // Null, not an empty list, signals an unknown role; callers must tell the two apart.
             if (ro == null) return null;
-            List<RuleModel> gr = ListAll(settings);
+            List<RuleModel> allRules = ListAll(settings);
             var rrs = dal.GetDataList<RoleRuleModel>("RoleRules", "RoleId=@p0", new[] { new WhereParameter { Name = "p0", Value = ro.Id.ToString() } });
             // Loads every rule and then filters them in memory against this role's links. Cost
             // grows with the total number of rules.
-            var ru = gr.Where(x => rrs.Any(r => r.RuleId == x.Id)).ToList();
-            dal.LogInfo(_assemblyName, _className, "GetRulesToRole", "fin " + string.Join(",", gr) + "|" + roleName);
-            return ru;
+            var rules = allRules.Where(x => rrs.Any(r => r.RuleId == x.Id)).ToList();
+            dal.LogInfo(_assemblyName, _className, "GetRulesToRole", "fin " + string.Join(",", allRules) + "|" + roleName);
+            return rules;
         }
         public static List<RoleModel> GetRolesToRule(OrganizationSecuritySettings settings, string ruleName)
         {
@@ -145,12 +145,12 @@ namespace QuaviRa.Security
             // Null means the rule name was not found; an empty list means the rule exists but no
             // role holds it.
             if (r == null) return null;
-            List<RoleModel> gr = RoleBll.GetAllRoles(settings);
+            List<RoleModel> allRoles = RoleBll.GetAllRoles(settings);
             var rrs = dal.GetDataList<RoleRuleModel>("RoleRules", "RuleId=@p0", new[] { new WhereParameter { Name = "p0", Value = r.Id.ToString() } });
             // Loads every role and filters it in memory by the links that point to this rule.
-            var ro = gr.Where(x => rrs.Any(rr => rr.RoleId == x.Id)).ToList();
+            var roles = allRoles.Where(x => rrs.Any(rr => rr.RoleId == x.Id)).ToList();
             dal.LogInfo(_assemblyName, _className, "GetRulesToRole", "fin " + ruleName);
-            return ro;
+            return roles;
         }
         public static bool CheckIfUserAllowedForRule(OrganizationSecuritySettings settings, string userName, string ruleName)
         {

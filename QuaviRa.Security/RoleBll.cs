@@ -62,7 +62,7 @@ namespace QuaviRa.Security
             client.DeleteItem("Roles", roleId, identity);
         }
 
-        public static void AddUsersToRoles(OrganizationSecuritySettings settings, string Identity, string[] usernames,
+        public static void AddUsersToRoles(OrganizationSecuritySettings settings, string identity, string[] usernames,
             string[] roleNames)
         {
             var client = DataAccessFactory.CreateClient(settings);
@@ -105,7 +105,7 @@ namespace QuaviRa.Security
                         UserId = userModel.Id,
                         RoleId = role.Id
                     };
-                    client.CreateItem("UserRoles", userRole, userRole.Id, Identity);
+                    client.CreateItem("UserRoles", userRole, userRole.Id, identity);
                 }
             }
 

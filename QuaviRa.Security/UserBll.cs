@@ -17,7 +17,7 @@ namespace QuaviRa.Security
         /// <summary>
         /// contain assembly for tracing
         /// </summary>
-        private static string _assemblyName = "QuaviRa.Security";
+        private static string _assemblyName = AssemblyValue.AssemblyName;
 
         /// <summary>
         /// contain class name for tracing
@@ -39,15 +39,15 @@ namespace QuaviRa.Security
         {
             IDataAccessClient client = DataAccessFactory.CreateClient(settings);
             client.LogInfo(_assemblyName, _className, "ChangePassword", "début du processus " + userLogin + "//" + Environment.MachineName);
-            string Pencrypted = encryptPassword(settings, oldPassword);
-            string newPencrypted = encryptPassword(settings, newPassword);
+            string oldPasswordEncrypted = encryptPassword(settings, oldPassword);
+            string newPasswordEncrypted = encryptPassword(settings, newPassword);
             List<UserModel> userModelList = client.GetDataList<UserModel>("Users", "Login=@p0", new WhereParameter[] { new WhereParameter { Name = "@p0", Value = userLogin } });
             if (userModelList != null && userModelList.Any())
             {
-                if (userModelList.Any(x => x.Password == Pencrypted && !x.IsLocked))
+                if (userModelList.Any(x => x.Password == oldPasswordEncrypted && !x.IsLocked))
                 {
-                    var userModel = userModelList.FirstOrDefault(x => x.Password == Pencrypted && !x.IsLocked);
-                    userModel.Password = newPencrypted;
+                    var userModel = userModelList.FirstOrDefault(x => x.Password == oldPasswordEncrypted && !x.IsLocked);
+                    userModel.Password = newPasswordEncrypted;
                     client.UpdateItem("Users", userModel, userModel.Id, identity);
                     return true;
                 }
@@ -76,12 +76,12 @@ namespace QuaviRa.Security
         {
             IDataAccessClient client = DataAccessFactory.CreateClient(settings);
             client.LogInfo(_assemblyName, _className, "ResetPassword", "début du processus " + userLogin + "//" + Environment.MachineName);
-            string newPencrypted = encryptPassword(settings, newPassword);
+            string newPasswordEncrypted = encryptPassword(settings, newPassword);
             List<UserModel> userModelList = client.GetDataList<UserModel>("Users", "Login=@p0", new WhereParameter[] { new WhereParameter { Name = "@p0", Value = userLogin } });
             if (userModelList != null && userModelList.Any())
             {
 
-                var userModel = userModelList.FirstOrDefault(); userModel.Password = newPencrypted;
+                var userModel = userModelList.FirstOrDefault(); userModel.Password = newPasswordEncrypted;
                 client.UpdateItem("Users", userModel, userModel.Id, identity);
                 return true;
             }
@@ -176,16 +176,14 @@ namespace QuaviRa.Security
         {
             IDataAccessClient client = DataAccessFactory.CreateClient(settings);
             client.LogInfo(_assemblyName, _className, "ListAll", "début du processus");
-            List<UserModel> userModelList = client.GetDataList<UserModel>("Users");
-            return userModelList;
+            return client.GetDataList<UserModel>("Users");
         }
 
         public static List<UserModel> FindUsers(OrganizationSecuritySettings settings,string where=null, WhereParameter[] whereArguments = null,string sort=null,int pageSize=0,int pageIndex=0)
         {
             IDataAccessClient client = DataAccessFactory.CreateClient(settings);
             client.LogInfo(_assemblyName, _className, "FindUser", "début du processus");
-            List<UserModel> userModelList = client.GetDataList<UserModel>("Users", where, whereArguments, sort, pageSize, pageIndex);
-            return userModelList;
+            return client.GetDataList<UserModel>("Users", where, whereArguments, sort, pageSize, pageIndex);
         }
         /// <summary>
         /// Get user by id
@@ -245,15 +243,13 @@ namespace QuaviRa.Security
         private static void trackBadLogin(OrganizationSecuritySettings settings, UserModel userModel, string loginMachine, IDataAccessClient client)
         {
             userModel.LoginBadPasswordAttempted++;
-            int max = settings.MaxBadPasswordAllowed;
-            if (userModel.LoginBadPasswordAttempted >= max)
+            if (userModel.LoginBadPasswordAttempted >= settings.MaxBadPasswordAllowed)
             {
                 userModel.IsLocked = true;
                 userModel.LockedDate = DateTime.Now;
             }
             client.UpdateItem("Users", userModel, userModel.Id, userModel.Login);
-            bool trackBadLogin = settings.LogBadPassword;
-            if (trackBadLogin)
+            if (settings.LogBadPassword)
             {
                 client.LogWarning(_assemblyName, _className, "LoginUser", "impossible d'identifier l'utilisateur " + userModel.Login + "//" + loginMachine);
             }
@@ -269,13 +265,9 @@ namespace QuaviRa.Security
         /// <returns></returns>
         private static bool trackGoodLogin(OrganizationSecuritySettings settings, UserModel userModel, string loginMachine, IDataAccessClient client)
         {
-            bool restrictPerLogin = settings.RestrictPerMachine;
-            bool restrictConccurency = settings.RestrictConncurrencyLogin;
-            bool trackBadLogin = settings.LogBadPassword;
-            bool trackGoodLogin = settings.LogGoodPassword;
-            if ((restrictPerLogin || restrictConccurency) && userModel.IsLogged && userModel.LogginOnMachine != loginMachine)
+            if ((settings.RestrictPerMachine || settings.RestrictConncurrencyLogin) && userModel.IsLogged && userModel.LogginOnMachine != loginMachine)
             {
-                if (trackBadLogin)
+                if (settings.LogBadPassword)
                 {
                     client.LogWarning(_assemblyName, _className, "LoginUser", "impossible d'identifier l'utilisateur " + userModel.Login + "//" + loginMachine);
                 }
@@ -287,7 +279,7 @@ namespace QuaviRa.Security
             userModel.LoginBadPasswordAttempted = 0;
             userModel.LastActivityDate = DateTime.Now;
             client.UpdateItem("Users", userModel, userModel.Id, userModel.Login);
-            if (trackGoodLogin)
+            if (settings.LogGoodPassword)
             {
                 client.LogInfo(_assemblyName, _className, "LoginUser", "identification de l'utilisateur " + userModel.Login + "//" + loginMachine);
             }
@@ -304,8 +296,7 @@ namespace QuaviRa.Security
         /// <returns>the encrypted password</returns>
         private static string encryptPassword(OrganizationSecuritySettings settings, string password)
         {
-            string encryptPassword = settings.EncryptPasswordKey;
-            EncryptHelper encrypt = new EncryptHelper(encryptPassword);
+            EncryptHelper encrypt = new EncryptHelper(settings.EncryptPasswordKey);
             return encrypt.Encrypt(password);
         }
 
