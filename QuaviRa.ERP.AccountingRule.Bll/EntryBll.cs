@@ -95,8 +95,8 @@ namespace QuaviRa.ERP.AccountingRule.Bll
 
             // An explicit guideId takes precedence; the name, event type, contact category and
             // product type are used to search for a guide only when no id is given.
-            if (guideId.HasValue && guideId != null)
-                guide = EntryGuideBll.Get(client, (Guid)guideId);
+            if (guideId.HasValue)
+                guide = EntryGuideBll.Get(client, guideId.Value);
             else
                 guide = EntryGuideBll.Find(client, name, eventType, contactCategory, productType);
 
@@ -258,10 +258,9 @@ namespace QuaviRa.ERP.AccountingRule.Bll
                 if (entry == null) continue;
 
                 // Converti et ajoute les totaux
-                var ewt = new EntryWithTotalModel();
                 // The copy starts from the entry's own fields, and the totals are added
                 // afterwards. The totals cover only this account's lines, not the whole entry.
-                ewt = DataSerializer.CopyObject<EntryWithTotalModel>(entry);
+                var ewt = DataSerializer.CopyObject<EntryWithTotalModel>(entry);
 
                 ewt.TotalD = lines.Where(x => x.EntryId == entryId && x.AmountDirection == "D").Sum(x => x.Amount);
                 ewt.TotalC = lines.Where(x => x.EntryId == entryId && x.AmountDirection == "C").Sum(x => x.Amount);
@@ -277,10 +276,10 @@ namespace QuaviRa.ERP.AccountingRule.Bll
             client.LogInfo("QuaviRa.ERP.AccountingRule", "EntryBll", "ListEntriesForBook", "début du processus");
 
             // Verification
-            BookModel e = BookBll.GetBook(client, bookId);
+            BookModel book = BookBll.GetBook(client, bookId);
             List<BookAccountModel> accounts = BookBll.GetAccountByBook(client, bookId);
 
-            if (e == null) throw new Exception("impossible de trouver le livre " + bookId);
+            if (book == null) throw new Exception("impossible de trouver le livre " + bookId);
             // A null account list returns null, but an empty list returns an empty result, so
             // callers must handle both.
             if (accounts == null) return null; // si pas de comptes dans le livre: retourne null
@@ -296,8 +295,7 @@ namespace QuaviRa.ERP.AccountingRule.Bll
                 var entry = EntryBll.Get(client, entryId);
                 if (entry == null) continue;
 
-                var ewt = new EntryWithTotalModel();
-                ewt = DataSerializer.CopyObject<EntryWithTotalModel>(entry);
+                var ewt = DataSerializer.CopyObject<EntryWithTotalModel>(entry);
 
                 ewt.TotalD = lines.Where(x => x.EntryId == entryId && x.AmountDirection == "D").Sum(x => x.Amount);
                 ewt.TotalC = lines.Where(x => x.EntryId == entryId && x.AmountDirection == "C").Sum(x => x.Amount);
@@ -323,9 +321,7 @@ namespace QuaviRa.ERP.AccountingRule.Bll
             var result = new List<EntryWithTotalModel>();
             foreach (EntryModel entry in entries)
             {
-                EntryWithTotalModel ewt = new EntryWithTotalModel();
-
-                ewt = DataSerializer.CopyObject<EntryWithTotalModel>(entry);
+                EntryWithTotalModel ewt = DataSerializer.CopyObject<EntryWithTotalModel>(entry);
 
                 // Here the totals cover all of the entry's lines, whichever account each line is
                 // posted to.

@@ -79,16 +79,16 @@ namespace QuaviRa.ERP.AccountingRule.Bll
         /// Trouver une ligne d'un guide d'écriture par son guide
         /// </summary>
         /// <param name="client">le client de connexion à la base de donénes</param>
-        /// <param name="guid">dentifiant du guide d'écriture</param>
+        /// <param name="guideId">identifiant du guide d'écriture</param>
         /// <returns></returns>
-        public static List<EntryGuideLineModel> GetLinesForGuide(IDataAccessClient client, Guid guid)
+        public static List<EntryGuideLineModel> GetLinesForGuide(IDataAccessClient client, Guid guideId)
         {
             // The guide id is appended to the log message so the lookup can be traced.
-            client.LogInfo("QuaviRa.ERP.AccountingRule", "EntryGuideLineBll", "GetLinesForGuide", "début du processus " +guid);
+            client.LogInfo("QuaviRa.ERP.AccountingRule", "EntryGuideLineBll", "GetLinesForGuide", "début du processus " +guideId);
             // The full table is loaded and filtered in memory. No order is applied, so the lines
             // come back in the order GetDataList returns them. An unknown guide id gives an empty
             // list, not an exception.
-            return ListAll(client).Where(x => x.GuideId == guid).ToList();
+            return ListAll(client).Where(x => x.GuideId == guideId).ToList();
         }
     }
 }
