@@ -9,7 +9,7 @@ using QuaviRa.Security.Wcf;
 namespace QuaviRa.Host
 {
     /// <summary>
-    /// The start: opens the five WCF services of the back end on the endpoints of App.config and runs until
+    /// The host program: opens the five WCF services of the back end on the endpoints of App.config and runs until
     /// stopped.
     /// </summary>
     public static class Program

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace QuaviRa.Tests
 {
-    /// <summary>The accounting jobs, through the accounting service of 010 in one session.</summary>
+    /// <summary>Accounts, books, guides, entries, totals and reports, through the accounting service in one session.</summary>
     public class AccountingTests
     {
         private readonly AccountingService service = new AccountingService();

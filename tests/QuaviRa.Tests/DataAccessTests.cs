@@ -11,7 +11,7 @@ using Xunit;
 
 namespace QuaviRa.Tests
 {
-    /// <summary>The data jobs, through DataAccessFactory's client as the Bll classes join it.</summary>
+    /// <summary>The data layer, through DataAccessFactory's client as the Bll classes join it.</summary>
     public class DataAccessTests
     {
         private readonly OrganizationSetting settings = BehindLicence.Settings<OrganizationSetting>();

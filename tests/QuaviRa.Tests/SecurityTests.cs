@@ -12,7 +12,7 @@ using Xunit;
 
 namespace QuaviRa.Tests
 {
-    /// <summary>The security jobs, through the services of 006 as a WCF caller reaches them.</summary>
+    /// <summary>Users, logins, roles and rules, through the security services as a WCF caller reaches them.</summary>
     public class SecurityTests
     {
         private readonly OrganizationSecuritySettings settings = BehindLicence.Settings<OrganizationSecuritySettings>();
